@@ -1,0 +1,51 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Interop;
+
+
+namespace garnoRen
+{
+    public partial class VideoCapture : Window
+    {
+         /// <summary>
+         /// Holds the owner capture window. This stays null when the parameterless constructor is
+         /// used.
+         /// </summary>
+         AudioOnlyCapture audioOnlyCapture = null;
+
+         public delegate void ClosingEvent();
+
+         public event ClosingEvent VideoCaptureClosed = null;
+
+         public VideoCapture()
+        {
+            InitializeComponent();
+        }
+
+         public VideoCapture(AudioOnlyCapture MainWindow)
+         {
+             InitializeComponent();
+             this.Owner = MainWindow;
+             this.audioOnlyCapture = MainWindow;
+             this.audioOnlyCapture.Focus();
+         }
+
+        /// <summary>
+        /// Callers must subscribe to VideoCaptureClosed before this window closes; with no
+        /// subscriber the event is null and raising it throws.
+        /// </summary>
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            VideoCaptureClosed();
+        }
+
+        private void Window_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (Key.Escape == e.Key)
+            {
+                this.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Threading;
+using System.Windows.Interop;
+using DRARAREN.EXCP;
+using aSD.ADMTR;
+using WZ.DSCM;
+using System.Windows.Threading;
+
+using SELVARIA.AS.Desktop.Common;
+
+namespace garnoRen
+{
+    public partial class WaitControl : UserControl
+    {
+        /// <summary>
+        /// Owns the UI thread that hosts Popup and its dispatcher, so other threads must marshal
+        /// onto Popup.Dispatcher.
+        /// </summary>
+        Thread StatusThread = null;
+        string tempPath = Config.GetTempPath;
+        private bool isProcessSuccessfull = true;
+        string previewFile = string.Empty;
+        public int value = 0;
+        SingleCaptureWindow Popup = null;
+        aSDCaptureStruct obj_aSDCaptureStructLocal;
+        AudioOnlyCapture audioOnlyCapture = null;
+        /// <summary>
+        /// Set by Stop before the popup closes, so close handlers can tell a finished recording
+        /// from the user closing the wait window.
+        /// </summary>
+        private bool isCaptureCalculationCompleted = false;
+        public WaitControl()
+        {
+        }
+        public void Start(string title, AudioOnlyCapture audioOnlyCap)
+        {
+            // Runs a separate STA thread with its own dispatcher, so the indicator keeps updating
+            // while the calling thread is busy finishing the recording.
+            StatusThread = new Thread(() =>
+            {
+                try
+                {
+                    Popup = new SingleCaptureWindow();
+                    Popup.ResizeMode = ResizeMode.NoResize;
+                    this.audioOnlyCapture = audioOnlyCap;
+
+                    Popup.SubTitleLabel.Text = title;
+                    // Runs before the lambda handler added below, so the capture windows are
+                    // closed before the preview opens.
+                    Popup.Closed += new EventHandler(Popup_Closed);
+                    Popup.ManageUI(8);
+                    Popup.Show();
+                    // On a completed capture, the wait popup is replaced by a preview window on
+                    // this same thread, and isCaptureCalculationCompleted is reset so a later
+                    // close does not reopen it.
+                    Popup.Closed += new EventHandler((lsender, le) =>
+                    {
+                        if (isCaptureCalculationCompleted)
+                        {
+                            CapturePrevPlayer capturePrev = new CapturePrevPlayer(previewFile, obj_aSDCaptureStructLocal);
+                            Popup = null;
+                            StatusThread = null;
+                            capturePrev.PreviewMedia.MediaOpened += new RoutedEventHandler(PreviewMedia_MediaOpened);
+                            Popup = new SingleCaptureWindow();
+                            Popup.obj_aSDCaptureStruct = obj_aSDCaptureStructLocal;
+                            Popup.UploadLayoutPanel.Children.Clear();
+                            Popup.UploadLayoutPanel.Children.Add(capturePrev);
+                            Popup.SubTitleLabel.Text = title;
+                            Popup.ManageUI(3);
+                            Popup.UploadLayoutPanel.Visibility = Visibility.Visible;
+                            Popup.Show();
+                            isCaptureCalculationCompleted = false;
+                        }
+                    });
+                    // Blocks here and pumps messages until the dispatcher shuts down, keeping the
+                    // popup and the preview responsive.
+                    Dispatcher.Run();
+                }
+                catch (Exception ex)
+                {
+
+                }
+            });
+
+            StatusThread.SetApartmentState(ApartmentState.STA);
+            StatusThread.Priority = System.Threading.ThreadPriority.Normal;
+
+            StatusThread.Start();
+        }
+
+        void Popup_Closed(object sender, EventArgs e)
+        {
+            // When the user closes the wait window before Stop runs, the recording is abandoned
+            // and the capture windows are closed on their own thread.
+            if (!isCaptureCalculationCompleted)
+            {
+                Action act = () =>
+                {
+                    audioOnlyCapture.singleCaptureWindow.Close();
+                    audioOnlyCapture.Close();
+                };
+                audioOnlyCapture.Dispatcher.Invoke(act);
+            }
+            Popup.Close();
+        }
+
+        /// <summary>
+        /// Does nothing if Start has not yet created Popup, so no preview opens in that case.
+        /// </summary>
+        public void Stop(string fileName, aSDCaptureStruct objAsdStru)
+        {
+            if (Popup != null)
+            {
+                isCaptureCalculationCompleted = true;
+
+                Action act = () =>
+                {
+                    audioOnlyCapture.singleCaptureWindow.Close();
+                    audioOnlyCapture.Close();
+                };
+
+                audioOnlyCapture.Dispatcher.Invoke(act);
+
+                // The file name and struct are assigned on the popup thread just before the close,
+                // so the close handler reads them on that thread.
+                Popup.Dispatcher.BeginInvoke(new Action(() =>
+                   {
+                       previewFile = fileName;
+                       obj_aSDCaptureStructLocal = objAsdStru;
+                       Popup.Close();
+                   }));
+            }
+        }
+
+        #region Preview
+        void PreviewMedia_MediaOpened(object sender, RoutedEventArgs e)
+        {
+            // Runs when the preview first loads the file, marking the upload as pending.
+            Popup.SaveUploadHistory("Pending");
+        }
+        #endregion
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (Popup != null)
+            {
+                Popup.Close();
+            }
+        }
+    }
+}

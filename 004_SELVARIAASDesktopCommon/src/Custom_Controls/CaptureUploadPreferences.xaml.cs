@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using SELVARIA.AS.Desktop.Common.Enums;
+
+namespace SELVARIA.AS.Desktop.Common.Custom_Controls
+{
+    /// <summary>
+    /// Interaction logic for CaptureUploadPreferences.xaml
+    /// </summary>
+    public partial class CaptureUploadPreferences : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// This is static, so categories given to SetCategories are kept for later instances, whose
+        /// constructors fill the combo box from it.
+        /// </summary>
+        static List<String> MyItems = null; 
+
+        /// <summary>
+        /// Sets the categories.
+        /// </summary>
+        /// <value>The categories.</value>
+        public Dictionary<string, int> SetCategories
+        {
+            set
+            {
+                // A null value leaves both the combo box and the saved list unchanged. A new value
+                // replaces MyItems but adds to the combo box items already present.
+                if (value != null)
+                {
+                    MyItems = new List<string>();
+                    foreach (KeyValuePair<string, int> kvp in value)
+                    {
+                        try
+                        {
+                            CategoryComboBox.Items.Add(kvp.Key);
+                            MyItems.Add(kvp.Key.ToString());
+                        }
+                        catch (Exception)
+                        {
+
+                        }
+                    }
+                    CategoryComboBox.SelectedIndex = 0;
+                }
+            }
+        }
+
+        public CaptureUploadPreferences()
+        {
+            InitializeComponent();
+
+            if (MyItems !=  null)
+            {
+                foreach (String item in MyItems)
+                {
+                    CategoryComboBox.Items.Add(item);
+                }
+                CategoryComboBox.SelectedIndex = 0;
+            }
+        }
+        private void PrivacyComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+
+        }
+
+        private void UserControl_Unloaded_1(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            // Config categories are appended to the items the constructor or SetCategories may
+            // already have added.
+            Config config = new Config();
+            string categories = config.GetConfigSettings(ConfigKeyNames.Categories);
+            foreach (string category in categories.Split(','))
+            {
+                CategoryComboBox.Items.Add(category);
+            }
+            // The first "Education" entry is selected. If there is none, SelectedIndex becomes -1
+            // and nothing is selected.
+            CategoryComboBox.SelectedIndex = CategoryComboBox.Items.IndexOf("Education");
+
+        }
+    }
+}
