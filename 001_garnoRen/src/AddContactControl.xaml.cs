@@ -7,7 +7,6 @@ using System.Windows.Data;
 using System.Data;
 using DRARAREN.CustomException;
 using SELVARIA.ABL.ASD.Domain;
-using ICSharpCode.SharpZipLib.BZip2;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 

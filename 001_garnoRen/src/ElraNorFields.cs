@@ -1,6 +1,4 @@
 using System.Web;
-using ElraNor.RestAPI;
-using ElraNor.RestAPI.Utilities;
 using System.Xml.Serialization;
 
 

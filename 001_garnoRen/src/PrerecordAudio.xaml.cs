@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Threading.Tasks;
+using System.Windows;
 using System.Windows.Controls;
 using System.Timers;
 using DRARAREN.CustomException;
@@ -10,16 +13,48 @@ namespace garnoRen
     /// </summary>
     public partial class PrerecordAudio : System.Windows.Controls.UserControl
     {
+        private static readonly string[] SUPPORTED_TYPES = { ".wav", ".mp3", ".wma", ".m4a", ".aac" };
+        private System.Timers.Timer timer = new System.Timers.Timer(200);
+
         public PrerecordAudio()
         {
             try
             {
                 InitializeComponent();
+                timer.Elapsed += new ElapsedEventHandler(timer_Elapsed);
             }
             catch (Exception ex)
             {
                 Error.WriteLog("PrerecordAudio", ex.ToString());
             }
+        }
+
+        /// <summary>
+        /// Copies an audio file of a supported type to targetFile, showing progress, then calls
+        /// completed. Another type only shows lblNonSupported.
+        /// </summary>
+        public void ImportFile(string sourceFile, string targetFile, Action completed)
+        {
+            LblImport.Text = "Importing " + Path.GetFileName(sourceFile);
+            if (Array.IndexOf(SUPPORTED_TYPES, Path.GetExtension(sourceFile).ToLower()) < 0)
+            {
+                ProgressGrid.Visibility = Visibility.Collapsed;
+                lblNonSupported.Content = "This file type is not supported. Choose a .wav, .mp3, .wma, .m4a or .aac file.";
+                return;
+            }
+            timer.Start();
+            Task.Run(() => File.Copy(sourceFile, targetFile, true)).ContinueWith(copy =>
+            {
+                timer.Stop();
+                if (copy.IsFaulted)
+                {
+                    Error.WriteLog("PrerecordAudio", copy.Exception.ToString());
+                    lblNonSupported.Content = "The file could not be imported.";
+                    return;
+                }
+                CalProgress.Value = CalProgress.Maximum;
+                completed();
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>

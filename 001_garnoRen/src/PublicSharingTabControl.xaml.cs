@@ -6,12 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using AS.CommonUI;
-using AG.Instrumentation.AGWin.ApplicationExceptions;
-using AG.Instrumentation.AGWin.ThreadManagerInstruments;
-using AG.Instrumentation.AGWin.ApplicationNotificationCenter;
-using AG.Instrumentation.AGWin.ApplicationRegistry;
-using AG.Instrumentation.AGWin.ReportingInstruments;
 using System.Diagnostics;
 
 

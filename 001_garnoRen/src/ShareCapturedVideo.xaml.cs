@@ -1,5 +1,3 @@
-using SELVARIA.AS.Desktop.Common.Data;
-using SELVARIA.AS.Desktop.Common.Json;
 using System;
 using Microsoft.Win32;
 using System.Windows.Threading;
@@ -9,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 
 using SELVARIA.AS.Desktop.Common;
+using SELVARIA.ABL.ASD.Domain;
 
 namespace garnoRen
 {
@@ -70,6 +69,11 @@ namespace garnoRen
             {
                 publicSharingTabControl = new PublicSharingTabControl();
                 TabItemEmailPanel.Children.Add(publicSharingTabControl);
+                // The public form raises the private form's commands with one argument.
+                publicSharingTabControl.AddContactShareControl_btnClickEvent += (btnName) => privateSharingTabControl_ShareControl_ChangeEvent(btnName, (short)isPrivate);
+                publicSharingTabControl.TabControlSelectionChanged += () => new ProcessUpload().GetMyCourses(obj_aSDCaptureStruct.stuserdetails.UserId);
+                publicSharingTabControl.ComboSectionSelectionChanged += (courseId) => new ProcessUpload().GetCourseSections(courseId);
+                publicSharingTabControl.ComboSyncSectionSelectionChanged += (courseId) => new ProcessUpload().GetCourseWeeks(courseId);
             }
         }
 
@@ -160,13 +164,13 @@ namespace garnoRen
                     // Caps the panel height once the picker or form is in place.
                     TabItemEmailPanel.MaxHeight = 357.0;
                 }
-                else if (clicked_Button == "Text empty")
+                else if (clicked_Button.Equals("Text empty", StringComparison.OrdinalIgnoreCase))
                 {
                     // An empty recipients field disables sharing. Any text change enables it
                     // again.
                     cl("isEnable", false);
                 }
-                else if (clicked_Button == "Text Changed")
+                else if (clicked_Button.Equals("Text Changed", StringComparison.OrdinalIgnoreCase))
                 {
                     cl("isEnable", true);
                 }
@@ -201,7 +205,7 @@ namespace garnoRen
                         // While the field still shows the hint text, the selection replaces it so
                         // the hint is never sent as a recipient. Otherwise the selection is
                         // appended after a comma.
-                        if (publicSharingTabControl.TextBox_AddPeople.Text == "Enter an e-mail address or authorSTREAM user name separated by a comma.")
+                        if (publicSharingTabControl.TextBox_AddPeople.Text == "Enter an e-mail address separated by a comma.")
                         {
                             publicSharingTabControl.TextBox_AddPeople.Text = string.Empty;
                             publicSharingTabControl.TextBox_AddPeople.Text = finalSelection;
@@ -226,7 +230,7 @@ namespace garnoRen
                 {
                     if (finalSelection != string.Empty)
                     {
-                        if (privateSharingTabControl.TextBox_AddPeople.Text == "Enter an e-mail address or authorSTREAM user name separated by a comma.")
+                        if (privateSharingTabControl.TextBox_AddPeople.Text == "Enter an e-mail address or brireNix user name separated by a comma.")
                         {
                             privateSharingTabControl.TextBox_AddPeople.Text = string.Empty;
                             privateSharingTabControl.TextBox_AddPeople.Text = finalSelection;

@@ -91,6 +91,7 @@ namespace garnoRen
         {
             InitializeComponent();
             tagButtonOnLoad = new TagsButton();
+            TagsTextBox.TagsButtonOnLoad = tagButtonOnLoad.TagButtonsOnUploadWindowLoad(new List<string>());
             TagsTextBox.ShowErrorLabelEvent += new CustomTextBox.ShowErrorLabelEventHandler(TagsTextBox_ShowErrorLabelEvent);
             TagsTextBox.CloseButtonCliked += new RoutedEventHandler(TagsTextBox_CloseButtonCliked);
             TagsTextBox.TextChanged += new RoutedEventHandler(OnTextChanged);
@@ -406,7 +407,7 @@ namespace garnoRen
             try
             {
                 Config config = new Config();
-                string categories = config.GetConfigSettings(SELVARIA.AS.Desktop.Common.Enums.ConfigKeyNames.UploadCategories);
+                string categories = config.GetConfigSettings(SELVARIA.AS.Desktop.Common.Enums.ConfigKeyNames.Categories);
                 // Entries are split on commas and not trimmed. An empty setting yields a single
                 // empty item.
                 string[] category = categories.Split(',');
@@ -415,7 +416,7 @@ namespace garnoRen
                 // The lookup needs the trailing space to match the configured entry exactly. If
                 // nothing matches, IndexOf returns -1 and no category is selected.
                 CategoryComboBox.SelectedIndex = CategoryComboBox.Items.IndexOf("Education ");
-                string licenses = config.GetConfigSettings(SELVARIA.AS.Desktop.Common.Enums.ConfigKeyNames.VideoLicenses);
+                string licenses = config.GetConfigSettings(SELVARIA.AS.Desktop.Common.Enums.ConfigKeyNames.License);
                 string[] license = licenses.Split(',');
                 foreach (string item in license)
                     LicenseComboBox.Items.Add(item);

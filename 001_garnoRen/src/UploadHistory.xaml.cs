@@ -53,7 +53,7 @@ namespace garnoRen
             }
             catch (Exception ex)
             {
-                Error.Show("ASD_ACNT_1", ex.ToString());
+                Error.Show("ASD_ACNT_1", ex.ToString(), Error.MessageMode.Exit);
             }
 
         }
@@ -80,28 +80,28 @@ namespace garnoRen
                 bool hasItems = false;
                 // Sorts newest first by upload date; a date that Convert.ToDateTime cannot parse
                 // throws, and the Loaded handler reports it.
-                AccountsList = list.OrderByDescending((dict) => Convert.ToDateTime(dict[SettingFields.Uploaddate])).ToList<Dictionary<SettingFields, string>>();
+                AccountsList = list.OrderByDescending((dict) => Convert.ToDateTime(dict[SettingFields.VideoUploadDate])).ToList<Dictionary<SettingFields, string>>();
                 foreach (Dictionary<SettingFields, string> dict in AccountsList)
                 {
                     // Only rows of the given account whose local folder still exists are shown;
                     // rows whose folders were deleted are skipped without notice.
                     if (dict[SettingFields.UserID] == UserID)
                     {
-                        if (Directory.Exists(dict[SettingFields.LocalVideoPath]))
+                        if (Directory.Exists(dict[SettingFields.VideoFolderName]))
                         {
                             hasItems = true;
                             NoPresentation.Visibility = Visibility.Hidden;
                             NoPresLbl.Visibility = Visibility.Hidden;
                             CapHistoryDetails historyObject = new CapHistoryDetails();
-                            historyObject.UplodedDate = Convert.ToDateTime(dict[SettingFields.Uploaddate]).ToShortDateString();
+                            historyObject.UplodedDate = Convert.ToDateTime(dict[SettingFields.VideoUploadDate]).ToShortDateString();
                             historyObject.Title = dict[SettingFields.VideoTitle];
-                            historyObject.UploadStatus = dict[SettingFields.Uploadstatus];
-                            historyObject.TotalFileSize = dict[SettingFields.TotaluploadSize];
-                            historyObject.TransferedSize = dict[SettingFields.UploadedSize];
+                            historyObject.UploadStatus = dict[SettingFields.UploadedStatus];
+                            historyObject.TotalFileSize = dict[SettingFields.TotalFileSize];
+                            historyObject.TransferedSize = dict[SettingFields.TransferedSize];
                             historyObject.ElraNorUrl = dict[SettingFields.ElraNorUrl];
                             // Status is matched by substring, and "Uploaded" is tested before
                             // "Failed", so a status containing both shows as uploaded.
-                            if (dict[SettingFields.Uploadstatus].ToString().Contains("Uploaded"))
+                            if (dict[SettingFields.UploadedStatus].ToString().Contains("Uploaded"))
                             {
                                 // The progress bar runs from 0 to 10, so 10 means full.
                                 historyObject.ProgressedValue = 10;
@@ -109,7 +109,7 @@ namespace garnoRen
                                 historyObject.ToolTipText = "Your captured video has been successfully uploaded to your ElraNor account.";
                                 historyObject.ToolTipWidth = 270;
                             }
-                            else if (dict[SettingFields.Uploadstatus].ToString().Contains("Failed"))
+                            else if (dict[SettingFields.UploadedStatus].ToString().Contains("Failed"))
                             {
                                 historyObject.ProgressedValue = 10;
                                 historyObject.Imgpath = @"/AG.SCAO;Component/Resources/failed.png";
@@ -122,8 +122,8 @@ namespace garnoRen
                                 // Takes the first run of digits from each size text, e.g. "350 KB"
                                 // of "1400 KB" gives 350 / 1400 * 10 = 2.5. A size text with no
                                 // digit makes Convert.ToInt64 throw.
-                                string transferedBytesValue = Regex.Match(dict[SettingFields.UploadedSize], @"\d+").Value;
-                                string totalBytesValue = Regex.Match(dict[SettingFields.TotaluploadSize], @"\d+").Value;
+                                string transferedBytesValue = Regex.Match(dict[SettingFields.TransferedSize], @"\d+").Value;
+                                string totalBytesValue = Regex.Match(dict[SettingFields.TotalFileSize], @"\d+").Value;
                                 historyObject.ProgressedValue = Convert.ToInt64(transferedBytesValue) / Convert.ToDouble(totalBytesValue) * 10;
                                 historyObject.ToolTipWidth = 265;
                                 historyObject.ToolTipText = "Upload is currently under progress. It will show \r in your ElraNor account once it is successfully uploaded.";
@@ -131,7 +131,7 @@ namespace garnoRen
                             }
                             // Url holds the local folder path, not the online link; the thumbnail
                             // click and the list selection both use it as a folder.
-                            historyObject.Url= dict[SettingFields.LocalVideoPath];
+                            historyObject.Url= dict[SettingFields.VideoFolderName];
                             HistoryList.Add(historyObject);
                             hasItems = true;
                         }
@@ -158,7 +158,7 @@ namespace garnoRen
             {
                 if (historyObject == null)
                 {
-                    historyObject = new UploadHistory();
+                    historyObject = new UploadHistory(usageInfoObject);
                     historyObject.Closed += new EventHandler(historyObject_Closed);
                 }
                 return historyObject;
@@ -236,11 +236,11 @@ namespace garnoRen
                        // Guest accounts are left out of the picker, but a guest can still be the
                        // default. Its email then is not in the list, so SelectedItem matches no
                        // item.
-                       if (!dict[SettingFields.Email].StartsWith("asguest",StringComparison.CurrentCultureIgnoreCase)) 
-                            UserNameComboBox.Items.Add(dict[SettingFields.Email]);
+                       if (!dict[SettingFields.MailID].StartsWith("asguest",StringComparison.CurrentCultureIgnoreCase)) 
+                            UserNameComboBox.Items.Add(dict[SettingFields.MailID]);
                         if (dict[SettingFields.UserID] == defaultAccountName)
                         {
-                            UserName = dict[SettingFields.Email];
+                            UserName = dict[SettingFields.MailID];
                         }
                     }
                     // If no account matches the default ID, UserName stays empty and the selection
@@ -268,7 +268,7 @@ namespace garnoRen
             try
             {
                 System.Diagnostics.Process.Start(((TextBlock)sender).Text);
-                usageInfoObject.IncrementUsage(UsageKeys.UserOpenUploadedVideo);
+                usageInfoObject.IncrementUsage(UsageKeys.BrowseLocation);
             }
             catch (Exception ex)
             {
@@ -306,7 +306,7 @@ namespace garnoRen
                 {
                     foreach (Dictionary<SettingFields, string> dict in accounts)
                     {
-                        if (dict[SettingFields.Email].ToLower().Equals(emailId.ToLower()))
+                        if (dict[SettingFields.MailID].ToLower().Equals(emailId.ToLower()))
                         {
                             User=dict[SettingFields.UserID];
                             break;
@@ -389,7 +389,7 @@ namespace garnoRen
             {
                 Hyperlink link = ((Hyperlink)sender);
                 System.Diagnostics.Process.Start(link.NavigateUri.ToString());
-                usageInfoObject.IncrementUsage(UsageKeys.UserViewedLinkUploaded);
+                usageInfoObject.IncrementUsage(UsageKeys.UrlClicked);
             }
             catch (Exception ex)
             {

@@ -4,12 +4,10 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Threading;
 using System.Windows.Interop;
-using DRARAREN.EXCP;
-using aSD.ADMTR;
-using WZ.DSCM;
 using System.Windows.Threading;
 
 using SELVARIA.AS.Desktop.Common;
+using SELVARIA.AS.Desktop.Common.Custom_Controls;
 
 namespace garnoRen
 {
@@ -34,6 +32,7 @@ namespace garnoRen
         private bool isCaptureCalculationCompleted = false;
         public WaitControl()
         {
+            InitializeComponent();
         }
         public void Start(string title, AudioOnlyCapture audioOnlyCap)
         {
@@ -60,7 +59,7 @@ namespace garnoRen
                     {
                         if (isCaptureCalculationCompleted)
                         {
-                            CapturePrevPlayer capturePrev = new CapturePrevPlayer(previewFile, obj_aSDCaptureStructLocal);
+                            CapturePrevPlayer capturePrev = new CapturePrevPlayer(previewFile);
                             Popup = null;
                             StatusThread = null;
                             capturePrev.PreviewMedia.MediaOpened += new RoutedEventHandler(PreviewMedia_MediaOpened);

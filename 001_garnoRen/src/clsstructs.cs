@@ -217,4 +217,48 @@ namespace garnoRen
         public string slideTranscript;
         public string slideSpeakerNotes;
     }
+
+    /// <summary>
+    /// Media settings of a capture.
+    /// </summary>
+    public class staSDMediaCaptureSetting
+    {
+    }
+
+    /// <summary>
+    /// The signed-in account a capture belongs to.
+    /// </summary>
+    public class stUserDetails
+    {
+        public long UserId;
+        public string UserType = string.Empty;
+    }
+
+    /// <summary>
+    /// Details of the upload in progress.
+    /// </summary>
+    public class stCurrentUploadDetails
+    {
+    }
+
+    /// <summary>
+    /// Slide timings of a capture.
+    /// </summary>
+    public struct stSlides
+    {
+        public string strDuration;
+        public stSlide[] objSlide;
+    }
+
+    /// <summary>
+    /// One slide of stSlides.
+    /// </summary>
+    public struct stSlide
+    {
+        public string strSlideTitle;
+        public string strSlideName;
+        public string strStartTime;
+        public string strSlideTranscript;
+        public string strSlideSpeakerNotes;
+    }
 }

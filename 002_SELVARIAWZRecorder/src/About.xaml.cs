@@ -8,7 +8,7 @@ using System.Windows.Media;
 
 using SELVARIA.AS.Desktop.Common;
 using SELVARIA.AS.Desktop.Common.Enums;
-using SELVARIA.DRARAREN.CustomException;
+using DRARAREN.CustomException;
 using System.Reflection;
 
 namespace SELVARIA.WZ.Recorder

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 
-using SELVARIA.DRARAREN.CustomException;
+using DRARAREN.CustomException;
 
 using SELVARIA.AS.Desktop.Common;
 using SELVARIA.AS.Desktop.Common.Enums;
@@ -155,7 +155,7 @@ namespace SELVARIA.WZ.Recorder
             using (Config setupConfig = new Config())
             {
                 // If no value is stored, false is used, which selects "No".
-                isOriginalValue = setupConfig.GetSendInfoSettings(ConfigKeyNames.sendInfo, false);
+                isOriginalValue = setupConfig.GetSendInfoSettings(ConfigKeyNames.SendInfo, false);
             }
 
             // Both buttons share one group, so checking one clears the other.
@@ -182,7 +182,7 @@ namespace SELVARIA.WZ.Recorder
                 {
                     // Writes only when the choice differs from the loaded value. For example, if
                     // the stored value is false and the user picks Yes, "True" is written.
-                    setupConfig.SetConfigSettings(ConfigKeyNames.sendInfo, SendInfo.IsChecked.ToString());
+                    setupConfig.SetConfigSettings(ConfigKeyNames.SendInfo, SendInfo.IsChecked.ToString());
                 }
             }
         }

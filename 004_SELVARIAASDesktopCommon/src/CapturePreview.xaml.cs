@@ -33,7 +33,9 @@ namespace SELVARIA.AS.Desktop.Common
 
         public void ProcessSucessfull(double value)
         {
-            
+            UploadProgressBarText.Visibility = System.Windows.Visibility.Visible;
+            UploadProgressBar.Visibility = System.Windows.Visibility.Visible;
+            UploadProgressBar.Value = value;
         }
         
         /// <summary>

@@ -24,6 +24,7 @@ namespace SELVARIA.AS.Desktop.Common
         public CommonMethod(long UserId)
         {
             userId = UserId;
+            aSWebObj = new aSWeb.brireNix();
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace SELVARIA.AS.Desktop.Common
     public partial class TagsButton : UserControl
     {
         public static DependencyProperty TagTextProperty = DependencyProperty.Register(
-          "Tagtext", typeof(string), typeof(TagsButton));
+          "TagText", typeof(string), typeof(TagsButton));
 
         public TagsButton()
         {

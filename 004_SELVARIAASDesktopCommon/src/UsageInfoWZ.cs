@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Runtime.Serialization;
 using DRARAREN.CustomException;
 using System.Text;
-using CYLARIX.DSCM.Capture;
 using SELVARIA.AS.Desktop.Common.Enums;
 namespace SELVARIA.AS.Desktop.Common
 {

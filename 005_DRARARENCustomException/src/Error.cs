@@ -14,7 +14,7 @@ namespace DRARAREN.CustomException
     /// </summary>
     public static class Error
     {
-        public enum MessageMode { OK = 0, OKCancel = 1, Yes = 2, YesNo = 3, YesAll = 4, NoAll = 5, YesNoAll = 6, ReportOk = 7, SaveCancel = 8 }
+        public enum MessageMode { OK = 0, OKCancel = 1, Yes = 2, YesNo = 3, YesAll = 4, NoAll = 5, YesNoAll = 6, ReportOk = 7, SaveCancel = 8, Log = 9, Exit = 10, LogOnly = 11 }
         public enum MessageResult { OK = 0, Cancel = 1, Yes = 2, No = 3, YesAll = 4, NoAll = 5, Report = 6, Save = 7 }
         public enum MessageType { Information = 0, Error = 1, Exclaimation = 2, Question = 3 }
         

@@ -6,6 +6,8 @@ using System.IO;
 using System.Windows.Shell;
 
 using SELVARIA.AS.Desktop.Common;
+using SELVARIA.AS.Desktop.Common.Enums;
+using garnoRen;
 using WZRecorderUpload.View;
 
 
@@ -20,7 +22,7 @@ namespace SELVARIA.WZ.Recorder.Upload
         /// </summary>
         private const string ASDESKTOP_APP = "ElraNor";
         
-        private UsageInfoWZ usageInfoObject;
+        internal UsageInfoWZ usageInfoObject;
         
         private List<string> _stopWords;
 
@@ -98,9 +100,29 @@ namespace SELVARIA.WZ.Recorder.Upload
         /// <param name="e"></param>
         void App_Startup(object sender, StartupEventArgs e)
         {
+            string version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            try
+            {
+                usageInfoObject = UsageInfoWZ.Load();
+                SingleCaptureWindow.usageInfoObject = usageInfoObject;
+                DRARAREN.CustomException.Error.Version = version;
+                if (new Config().GetSendInfoSettings(ConfigKeyNames.SendInfo, true))
+                    usageInfoObject.UploadData();
+                new WebHandles().CheckForUpdates(version, false, false);
+            }
+            catch (Exception exp)
+            {
+                DRARAREN.CustomException.Error.WriteLog(ASDESKTOP_APP, exp.ToString());
+            }
+
             //If Tags are sent with argument
             if (e.Args != null && e.Args.Length == 2)
+            {
                 ShowWindows(e.Args[0].ToString(), e.Args[1].ToString());
+                // A mode that opened no window has nothing left to do.
+                if (Windows.Count == 0)
+                    Shutdown();
+            }
             else
             {
                 //Start intro window
@@ -146,6 +168,16 @@ namespace SELVARIA.WZ.Recorder.Upload
 
         private void ShowUploadWindow(string _pptPathsFile)
         {
+            // One PowerPoint path a line; a missing list file throws to ShowWindows, which logs it.
+            foreach (string pptFile in File.ReadAllLines(_pptPathsFile))
+            {
+                if (File.Exists(pptFile.Trim()))
+                {
+                    SingleCaptureWindow uploadWindow = new SingleCaptureWindow();
+                    uploadWindow.Show();
+                    uploadWindow.StartUpload(pptFile.Trim());
+                }
+            }
         }
 
         /// <summary>
@@ -189,6 +221,7 @@ namespace SELVARIA.WZ.Recorder.Upload
                 // An empty query, such as from a name made only of stop words, is ignored.
                 if (!string.IsNullOrEmpty(queryString))
                 {
+                    System.Diagnostics.Process.Start("http://www.sharing-portal.example/search/?q=" + queryString);
                 }
             }
             catch (Exception exp)

@@ -1,0 +1,106 @@
+using System;
+using System.Windows;
+using System.Windows.Documents;
+using SELVARIA.AS.Desktop.Common.Enums;
+using DRARAREN.CustomException;
+
+namespace SELVARIA.AS.Desktop.Common
+{
+    /// <summary>
+    /// Shows an update or alert message from the service, or the up-to-date message for
+    /// NoUpdates. "Do not show again" is stored under the window's key.
+    /// </summary>
+    public partial class CheckAlerts : Window
+    {
+        private ConfigKeyNames alertKey;
+        private AlertsInfo currentAlertInfo;
+
+        public CheckAlerts(ConfigKeyNames key, string assemblyVersion)
+        {
+            InitializeComponent();
+            alertKey = key;
+            if (key == ConfigKeyNames.NoUpdates)
+            {
+                MessageText.Text = "You have the latest version (" + assemblyVersion + ").";
+                DoNotShowCheckBox.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                DoNotShowCheckBox.IsChecked = !GetDefaultSetting();
+            }
+        }
+
+        public AlertsInfo CurrentAlertInfo
+        {
+            get { return currentAlertInfo; }
+            set
+            {
+                currentAlertInfo = value;
+                MessageText.Text = value.Message;
+                MoreInfoText.Text = value.MoreInfo;
+                SetLink(DownloadLinkText, DownloadLink, value.DownloadLink);
+                SetLink(UrlLinkText, UrlLink, string.IsNullOrEmpty(value.URL) ? value.DefaultURL : value.URL);
+                if (value.WindowSize.Width > 0 && value.WindowSize.Height > 0)
+                {
+                    SizeToContent = SizeToContent.Manual;
+                    Width = value.WindowSize.Width;
+                    Height = value.WindowSize.Height;
+                }
+            }
+        }
+
+        /// <summary>
+        /// True when alerts of this key are to be shown.
+        /// </summary>
+        public bool GetDefaultSetting()
+        {
+            using (Config config = new Config())
+            {
+                return config.GetAlertSettings(alertKey);
+            }
+        }
+
+        private static void SetLink(FrameworkElement holder, Hyperlink link, string url)
+        {
+            Uri uri;
+            if (Uri.TryCreate(url, UriKind.Absolute, out uri))
+            {
+                link.NavigateUri = uri;
+                holder.Visibility = Visibility.Visible;
+            }
+        }
+
+        private void Link_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(((Hyperlink)sender).NavigateUri.AbsoluteUri);
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("CheckAlerts", ex.ToString());
+            }
+        }
+
+        private void DoNotShowCheckBox_Click(object sender, RoutedEventArgs e)
+        {
+            using (Config config = new Config())
+            {
+                config.SetConfigSettings(alertKey, (DoNotShowCheckBox.IsChecked != true).ToString());
+            }
+        }
+
+        private void CloseButton_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// A closed window can't be shown again, so the next check builds a new one.
+        /// </summary>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            WebHandles.alertsWindow = null;
+        }
+    }
+}

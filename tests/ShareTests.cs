@@ -1,0 +1,86 @@
+using System.Data;
+using System.Linq;
+using System.Xml.Linq;
+using SELVARIA.ABL.ASD.Domain;
+using SELVARIA.AS.Desktop.Common;
+using Xunit;
+
+namespace SELVARIA.WZ.Recorder.Tests
+{
+    [Collection("service")]
+    public class ShareTests
+    {
+        private readonly ServiceFixture service;
+
+        public ShareTests(ServiceFixture service)
+        {
+            this.service = service;
+        }
+
+        private static string[] Values(XElement request, string name)
+        {
+            return request.Descendants().Where(e => e.Name.LocalName == name).Select(e => e.Value).ToArray();
+        }
+
+        [Fact]
+        public void ContactUserNamesAreCheckedAndMappedToAddresses()
+        {
+            DataTable contacts = new ProcessUpload().GetMyContactList(101);
+            Assert.Equal(new[] { "benk", "cara.l" }, contacts.Rows.Cast<DataRow>().Select(row => row["contactname"].ToString()).ToArray());
+
+            CommonMethod common = new CommonMethod(101);
+            Assert.True(common.isValidUserName(" benk ", -1));
+            Assert.False(common.isValidUserName("asha", 5001));
+            Assert.True(common.checkEmailValidation("cara.l;zed@example.org", 5001));
+            Assert.False(common.checkEmailValidation("zed@example.org,stranger", 5001));
+            Assert.Equal("ben@example.org,zed@example.org,cara@example.org", common.RemoveUsername("benk,zed@example.org,cara.l"));
+        }
+
+        [Fact]
+        public void ShareSendsTheCleanedListAndTheMessage()
+        {
+            CommonMethod common = new CommonMethod(101);
+            Assert.True(new ProcessUpload().ShareByEmail(common, "asha@example.org", "narrate1", 5001, "benk;cara@example.org,benk;", "Listen to this"));
+
+            XElement share = service.StandIn.Received("SharePresentation").Last();
+            Assert.Equal(new[] { "ben@example.org", "cara@example.org" }, Values(share, "string"));
+            Assert.Equal(new[] { "Listen to this" }, Values(share, "EmailMessage"));
+            Assert.Equal(new[] { "5001" }, Values(share, "PresentationID"));
+            Assert.Equal(2, common.totalSharedContacts);
+        }
+
+        [Fact]
+        public void ShareWithAWrongPasswordIsRefused()
+        {
+            Assert.ThrowsAny<System.Exception>(() =>
+                new ProcessUpload().ShareByEmail(new CommonMethod(101), "asha@example.org", "wrong", 5001, "ben@example.org", "hi"));
+        }
+
+        [Fact]
+        public void CoursesSectionsWeeksAndDaysComeFromTheService()
+        {
+            ProcessUpload process = new ProcessUpload();
+            Assert.Equal(new[] { "Optics:2", "Field recording:1" }, process.GetMyCourses(101).Select(c => c.CourseName + ":" + c.CourseType).ToArray());
+            Assert.Equal(new[] { "Lenses", "Mirrors" }, process.GetCourseSections(11).Select(s => s.SectionName).ToArray());
+
+            var weeks = process.GetCourseWeeks(12);
+            Assert.Equal(new[] { "Week 1", "Week 2" }, weeks.Select(w => w.WeekName).ToArray());
+            Assert.Equal(new[] { "Monday:1211", "Thursday:1212" }, weeks[0].SubSectionList.Select(d => d.date + ":" + d.SubSectionId).ToArray());
+            Assert.Equal(new[] { "Tuesday" }, weeks[1].SubSectionList.Select(d => d.date).ToArray());
+
+            Assert.True(process.PostToCourse(101, 5001, 12, 1212));
+            Assert.Equal(new[] { "1212" }, Values(service.StandIn.Received("PostToCourse").Last(), "sectionId"));
+            Assert.False(process.PostToCourse(102, 5001, 12, 1212));
+        }
+
+        [Fact]
+        public void PasscodeIsSavedWithItsExpiry()
+        {
+            Assert.True(new garnoRen.cyriNix.brireNix().SavePasscode("owl42", 0, 2, 6, 1));
+            XElement saved = service.StandIn.Received("SavePasscode").Last();
+            Assert.Equal(new[] { "owl42" }, Values(saved, "passcode"));
+            Assert.Equal(new[] { "2" }, Values(saved, "days"));
+            Assert.Equal(new[] { "6" }, Values(saved, "hours"));
+        }
+    }
+}
