@@ -61,8 +61,7 @@ namespace garnoRen
                     privateSharingTabControl = new PrivateSharingTabControl();
 
                 TabItemEmailPanel.Children.Add(privateSharingTabControl);
-                // Only the private form is wired to this handler, so the picker can only be opened
-                // from the private form.
+                // The public form below is wired to the same handler through its own event.
                 privateSharingTabControl.ShareControl_ChangeEvent += new PrivateSharingTabControl.ShareControlEventHandler(privateSharingTabControl_ShareControl_ChangeEvent);
             }
             else if (isPrivate == 0)

@@ -39,6 +39,7 @@ namespace garnoRen
         private int isPrivate = 0;
         private long transferedSize = 0;
         private long totalFileSize = 0;
+        private int currentMode = START_MODE;
         #endregion
 
         public SingleCaptureWindow()
@@ -57,6 +58,7 @@ namespace garnoRen
         #region Public Methods
         public void ManageUI(int mode)
         {
+            currentMode = mode;
             RecordButton.Visibility = ImportButton.Visibility = ShowIn(mode, START_MODE);
             StartText.Visibility = ShowIn(mode, START_MODE);
             ProcessingPanel.Visibility = ShowIn(mode, PROCESSING_MODE);
@@ -418,6 +420,16 @@ namespace garnoRen
         private void CloseButton_Click(object sender, RoutedEventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// The preview runs on the thread WaitControl started; once it closes, that thread's
+        /// dispatcher has nothing left to serve. The processing window is followed by the preview.
+        /// </summary>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            if (currentMode != PROCESSING_MODE && Dispatcher != Application.Current.Dispatcher)
+                Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Background);
         }
         #endregion
     }

@@ -75,8 +75,7 @@ namespace SELVARIA.WZ.Recorder.Upload
             //Save usage information
             try
             {
-                // Usage data exists only if something assigned it during the run. Otherwise
-                // nothing is saved.
+                // Usage data exists once App_Startup has loaded it. Otherwise nothing is saved.
                 if (usageInfoObject != null)
                     usageInfoObject.Save();
             }
