@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -172,7 +173,7 @@ namespace garnoRen
 
         private void SaveCaptureDetails()
         {
-            System.Collections.Generic.Dictionary<SettingFields, string> capture = new System.Collections.Generic.Dictionary<SettingFields, string>();
+            Dictionary<SettingFields, string> capture = new Dictionary<SettingFields, string>();
             capture.Add(SettingFields.UserID, obj_aSDCaptureStruct.stuserdetails.UserId.ToString());
             capture.Add(SettingFields.VideoTitle, obj_aSDCaptureStruct.presentationTitle);
             capture.Add(SettingFields.VideoDuration, obj_aSDCaptureStruct.videoDuration);
@@ -184,7 +185,7 @@ namespace garnoRen
             using (Config config = new Config())
             {
                 config.SetConfigSettings(ConfigKeyNames.CapturePrjDetails,
-                    new System.Collections.Generic.List<System.Collections.Generic.Dictionary<SettingFields, string>> { capture }, true);
+                    new List<Dictionary<SettingFields, string>> { capture }, true);
             }
         }
 

@@ -127,13 +127,10 @@ namespace SELVARIA.ABL.ASD.Domain
 
         public bool PostToCourse(long userId, long presentationId, long courseId, long sectionId)
         {
-            using (garnoRen.cyriNix.brireNix service = new garnoRen.cyriNix.brireNix())
-            {
-                return service.PostToCourse(userId, presentationId, courseId, sectionId);
-            }
+            return CourseService(service => service.PostToCourse(userId, presentationId, courseId, sectionId));
         }
 
-        private static DataSet CourseService(Func<garnoRen.cyriNix.brireNix, DataSet> call)
+        private static T CourseService<T>(Func<garnoRen.cyriNix.brireNix, T> call)
         {
             using (garnoRen.cyriNix.brireNix service = new garnoRen.cyriNix.brireNix())
             {
