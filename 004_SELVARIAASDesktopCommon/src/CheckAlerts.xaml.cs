@@ -12,9 +12,16 @@ namespace SELVARIA.AS.Desktop.Common
     /// </summary>
     public partial class CheckAlerts : Window
     {
+        #region Variables
         private ConfigKeyNames alertKey;
         private AlertsInfo currentAlertInfo;
+        #endregion
 
+        #region Constructor
+        /// <summary>
+        /// key is ShowAlerts, ChkUpdates or NoUpdates; the version is shown in the up-to-date
+        /// message.
+        /// </summary>
         public CheckAlerts(ConfigKeyNames key, string assemblyVersion)
         {
             InitializeComponent();
@@ -29,7 +36,12 @@ namespace SELVARIA.AS.Desktop.Common
                 DoNotShowCheckBox.IsChecked = !GetDefaultSetting();
             }
         }
+        #endregion
 
+        #region Properties
+        /// <summary>
+        /// The message from the service; setting it fills the window.
+        /// </summary>
         public AlertsInfo CurrentAlertInfo
         {
             get { return currentAlertInfo; }
@@ -48,7 +60,9 @@ namespace SELVARIA.AS.Desktop.Common
                 }
             }
         }
+        #endregion
 
+        #region Public Methods
         /// <summary>
         /// True when alerts of this key are to be shown.
         /// </summary>
@@ -59,7 +73,12 @@ namespace SELVARIA.AS.Desktop.Common
                 return config.GetAlertSettings(alertKey);
             }
         }
+        #endregion
 
+        #region Private Methods
+        /// <summary>
+        /// Shows the link's line only for an absolute address.
+        /// </summary>
         private static void SetLink(FrameworkElement holder, Hyperlink link, string url)
         {
             Uri uri;
@@ -69,7 +88,14 @@ namespace SELVARIA.AS.Desktop.Common
                 holder.Visibility = Visibility.Visible;
             }
         }
+        #endregion
 
+        #region Events
+        /// <summary>
+        /// Handles the Click event of the DownloadLink and UrlLink controls.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void Link_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -82,25 +108,60 @@ namespace SELVARIA.AS.Desktop.Common
             }
         }
 
+        /// <summary>
+        /// Handles the Click event of the DoNotShowCheckBox control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void DoNotShowCheckBox_Click(object sender, RoutedEventArgs e)
         {
-            using (Config config = new Config())
+            try
             {
-                config.SetConfigSettings(alertKey, (DoNotShowCheckBox.IsChecked != true).ToString());
+                using (Config config = new Config())
+                {
+                    config.SetConfigSettings(alertKey, (DoNotShowCheckBox.IsChecked != true).ToString());
+                }
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("CheckAlerts", ex.ToString());
             }
         }
 
+        /// <summary>
+        /// Handles the Click event of the CloseButton control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void CloseButton_Click(object sender, RoutedEventArgs e)
         {
-            Close();
+            try
+            {
+                Close();
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("CheckAlerts", ex.ToString());
+            }
         }
 
         /// <summary>
-        /// A closed window can't be shown again, so the next check builds a new one.
+        /// Handles the Closed event of the window. A closed window can't be shown again, so the
+        /// next check builds a new one.
         /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void Window_Closed(object sender, EventArgs e)
         {
-            WebHandles.alertsWindow = null;
+            try
+            {
+                WebHandles.alertsWindow = null;
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("CheckAlerts", ex.ToString());
+            }
         }
+        #endregion
     }
 }

@@ -94,11 +94,17 @@ namespace SELVARIA.AS.Desktop.Common
                         alertsWindow.CurrentAlertInfo = awMsgClass;
 
                         // The window is created for any non-empty message, but it only appears
-                        // when GetDefaultSetting returns true or showWait is set.
+                        // when GetDefaultSetting returns true or showWait is set; otherwise it
+                        // is closed again.
                         if (alertsWindow.GetDefaultSetting() || showWait)
                         {
                             alertsWindow.Show();
                             alertsWindow.Activate();
+                        }
+                        else
+                        {
+                            // A window that is never shown would keep the program running.
+                            alertsWindow.Close();
                         }
                     }
                     else

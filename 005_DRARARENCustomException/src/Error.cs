@@ -31,6 +31,9 @@ namespace DRARAREN.CustomException
                 // The entry is logged before the dialog opens, so the ReportOk log text read below
                 // already includes this error.
                 WriteLog(errorCode, errorTrace);
+                // Log and LogOnly only write the log: no dialog is built.
+                if (messageMode == MessageMode.Log || messageMode == MessageMode.LogOnly)
+                    return MessageResult.OK;
                 ErrorUI winError = null;
 
                 // Every other code gets a local window that nothing outside this method can reach.
@@ -79,6 +82,8 @@ namespace DRARAREN.CustomException
             try
             {
                 WriteLog(errorCode, errorTrace);
+                if (messageMode == MessageMode.Log || messageMode == MessageMode.LogOnly)
+                    return MessageResult.OK;
                 ErrorUI winError = null;
 
                 // Same split as the first overload. Only the AS_CP_009 window is kept for Close.
@@ -123,6 +128,8 @@ namespace DRARAREN.CustomException
             try
             {
                 WriteLog(errorCode, errorTrace);
+                if (messageMode == MessageMode.Log || messageMode == MessageMode.LogOnly)
+                    return MessageResult.OK;
                 ErrorUI winError = new ErrorUI(errorCode, errorTrace, errorMessageAddOn);
                 winError.CurrentMessageMode = messageMode;
 

@@ -58,8 +58,7 @@ namespace DRARAREN.CustomException
         }
 
         /// <summary>
-        /// Shows the buttons the mode offers. Log and LogOnly show none: the dialog closes as soon
-        /// as it loads, so the error is only logged.
+        /// Shows the buttons the mode offers. Log and LogOnly never reach here: Error only logs them.
         /// </summary>
         public Error.MessageMode CurrentMessageMode
         {
@@ -111,12 +110,6 @@ namespace DRARAREN.CustomException
         {
             currentMessageResult = (Error.MessageResult)Enum.Parse(typeof(Error.MessageResult), (string)((Button)sender).Tag);
             Close();
-        }
-
-        private void Window_Loaded(object sender, RoutedEventArgs e)
-        {
-            if (currentMessageMode == Error.MessageMode.Log || currentMessageMode == Error.MessageMode.LogOnly)
-                Close();
         }
     }
 }

@@ -129,10 +129,6 @@ namespace SELVARIA.WZ.Recorder.Upload
                 // Exactly two arguments are needed for the Explorer modes. Any other count,
                 // including none, shows the intro screen.
                 objIntro.Show();
-                // The intro is the program's window: closing it ends the program, whatever
-                // windows the quiet update check built without showing them.
-                MainWindow = objIntro;
-                ShutdownMode = ShutdownMode.OnMainWindowClose;
             }
          }
 

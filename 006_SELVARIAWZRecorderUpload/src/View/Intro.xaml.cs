@@ -18,11 +18,17 @@ namespace WZRecorderUpload.View
     /// </summary>
     public partial class Intro : Window
     {
+        #region Constructor
         public Intro()
         {
             InitializeComponent();
         }
+        #endregion
 
+        #region Properties
+        /// <summary>
+        /// The usage log that App loaded at the start.
+        /// </summary>
         private static UsageInfoWZ Usage
         {
             get { return ((App)Application.Current).usageInfoObject; }
@@ -32,7 +38,12 @@ namespace WZRecorderUpload.View
         {
             get { return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(); }
         }
+        #endregion
 
+        #region Private Methods
+        /// <summary>
+        /// Shows the default account, or the sign-in fields when there is none.
+        /// </summary>
         private void ShowAccount()
         {
             Dictionary<SettingFields, string> account = SingleCaptureWindow.GetDefaultAccount();
@@ -41,7 +52,14 @@ namespace WZRecorderUpload.View
             if (account != null)
                 AccountText.Text = "Signed in as " + account[SettingFields.FirstName] + " (" + account[SettingFields.MailID] + ")";
         }
+        #endregion
 
+        #region Events
+        /// <summary>
+        /// Handles the Loaded event of the Window control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             try
@@ -55,8 +73,11 @@ namespace WZRecorderUpload.View
         }
 
         /// <summary>
-        /// Checks the e-mail and password with the service and stores the account as the default.
+        /// Handles the Click event of the SignInButton control: checks the e-mail and password
+        /// with the service and stores the account as the default.
         /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void SignInButton_Click(object sender, RoutedEventArgs e)
         {
             string mailId = EmailTextBox.Text.Trim();
@@ -78,7 +99,7 @@ namespace WZRecorderUpload.View
                 }
                 if (user.Tables.Count == 0 || user.Tables[0].Rows.Count == 0)
                 {
-                    Error.Show("AS_AD_001", "Sign in refused for " + mailId, Error.MessageMode.OK);
+                    SignInMessage.Text = "The e-mail address or password is wrong.";
                     return;
                 }
 
@@ -107,6 +128,11 @@ namespace WZRecorderUpload.View
             }
         }
 
+        /// <summary>
+        /// Handles the Click event of the RecordButton control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void RecordButton_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -120,12 +146,21 @@ namespace WZRecorderUpload.View
             }
         }
 
+        /// <summary>
+        /// Handles the Click event of the UploadHistoryButton control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void UploadHistoryButton_Click(object sender, RoutedEventArgs e)
         {
             try
             {
                 Usage.IncrementUsage(UsageKeys.UploadHistoryClicked);
-                new UploadHistory(Usage).GetHistoryWindow().ShowWindow();
+                UploadHistory builder = new UploadHistory(Usage);
+                builder.GetHistoryWindow().ShowWindow();
+                // The builder is a window that is never shown; left open it would keep the
+                // program running.
+                builder.Close();
             }
             catch (Exception ex)
             {
@@ -133,6 +168,11 @@ namespace WZRecorderUpload.View
             }
         }
 
+        /// <summary>
+        /// Handles the Click event of the UpdatesButton control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void UpdatesButton_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -146,6 +186,11 @@ namespace WZRecorderUpload.View
             }
         }
 
+        /// <summary>
+        /// Handles the Click event of the AboutButton control.
+        /// </summary>
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void AboutButton_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -158,5 +203,6 @@ namespace WZRecorderUpload.View
                 Error.WriteLog("Intro About", ex.ToString());
             }
         }
+        #endregion
     }
 }
