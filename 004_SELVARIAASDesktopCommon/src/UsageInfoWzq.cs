@@ -10,7 +10,7 @@ namespace SELVARIA.AS.Desktop.Common
 {
     class UsageInfoWzq
     {
-        string wizIQAPIUrl = "http://api.service.example/glmobileapp/restservice.ashx?";
+        string wizIQAPIUrl = Properties.Settings.Default.WZ_DSCM_glmobileapp_restservice;
         public UsageInfoWzq()
         {
         }

@@ -1,7 +1,8 @@
-// Stand-in for the product's two SOAP services (the aSWeb and cyriNix web references), which
-// can't be had here. It serves the operations the program calls, over HTTP on 127.0.0.1, from
-// standin-data.xml, and keeps in memory every request it is sent. RequestUpload answers with an
-// FTP path on a local FTP server (Debian's python3-pyftpdlib), which receives the file.
+// Stand-in for the product's two SOAP services (the aSWeb and cyriNix web references) and its
+// update, alert and usage service (glmobileapp/restservice.ashx), which can't be had here. It
+// serves the operations the program calls, over HTTP on 127.0.0.1, from standin-data.xml, and
+// keeps in memory every request it is sent. RequestUpload answers with an FTP path on a local FTP
+// server (Debian's python3-pyftpdlib), which receives the file.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -25,6 +26,7 @@ namespace ServiceStandIn
         private readonly string prefix;
         private readonly List<XElement> received = new List<XElement>();
         private int lastPresentationId = 5000;
+        private long lastUniqueKey = 7000;
 
         /// <summary>
         /// prefix is the base address, e.g. http://127.0.0.1:8731/; ftpRoot the FTP folder's
@@ -69,22 +71,34 @@ namespace ServiceStandIn
                 }
                 try
                 {
+                    if (context.Request.Url.AbsolutePath.EndsWith("/restservice.ashx"))
+                    {
+                        XElement form = Form(context.Request.QueryString["method"], context.Request.InputStream);
+                        lock (received)
+                            received.Add(form);
+                        Reply(context, 200, new XElement("rsp", new XAttribute("stat", "ok"), RestAnswer(form)));
+                        continue;
+                    }
                     XElement request = XDocument.Load(context.Request.InputStream).Root.Element(Soap + "Body").Elements().First();
                     lock (received)
                         received.Add(request);
-                    Reply(context, 200, new XElement(request.Name.Namespace + (request.Name.LocalName + "Response"), Answer(request)));
+                    Reply(context, 200, Envelope(new XElement(request.Name.Namespace + (request.Name.LocalName + "Response"), Answer(request))));
                 }
                 catch (Exception ex)
                 {
-                    Reply(context, 500, new XElement(Soap + "Fault", new XElement("faultcode", "soap:Server"), new XElement("faultstring", ex.Message)));
+                    Reply(context, 500, Envelope(new XElement(Soap + "Fault", new XElement("faultcode", "soap:Server"), new XElement("faultstring", ex.Message))));
                 }
             }
         }
 
-        private static void Reply(HttpListenerContext context, int status, XElement body)
+        private static XElement Envelope(XElement body)
         {
-            XDocument envelope = new XDocument(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", body)));
-            byte[] bytes = Encoding.UTF8.GetBytes(envelope.ToString(SaveOptions.DisableFormatting));
+            return new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", body));
+        }
+
+        private static void Reply(HttpListenerContext context, int status, XElement document)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(document.ToString(SaveOptions.DisableFormatting));
             context.Response.StatusCode = status;
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
@@ -137,6 +151,41 @@ namespace ServiceStandIn
                 default:
                     throw new InvalidOperationException("Unknown operation " + request.Name.LocalName);
             }
+        }
+
+        /// <summary>
+        /// A form-encoded request as an element named after its method, a child per field.
+        /// </summary>
+        private static XElement Form(string method, Stream body)
+        {
+            XElement form = new XElement(method);
+            foreach (string field in new StreamReader(body).ReadToEnd().Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] pair = field.Split(new[] { '=' }, 2);
+                form.Add(new XElement(pair[0], WebUtility.UrlDecode(pair.Length > 1 ? pair[1] : string.Empty)));
+            }
+            return form;
+        }
+
+        /// <summary>
+        /// The update and alert checks answer a message for the client's version "cv"; every method
+        /// answers the unique key, a new one for "uk" 0.
+        /// </summary>
+        private XElement RestAnswer(XElement form)
+        {
+            string key = (string)form.Element("uk");
+            XElement answer = new XElement(form.Name, new XElement("uniquekey", key == "0" ? Interlocked.Increment(ref lastUniqueKey).ToString() : key));
+            if (form.Name.LocalName != "checkforupdateswiziq" && form.Name.LocalName != "checkforalertswiziq")
+                return answer;
+
+            int version = Convert.ToInt32((string)form.Element("cv"));
+            DataRow[] messages = form.Name.LocalName == "checkforupdateswiziq"
+                ? Select("Release").Where(release => version < Convert.ToInt32(release["LatestVersion"])).ToArray()
+                : Select("Alert").Where(alert => version >= Convert.ToInt32(alert["MinVersion"]) && version <= Convert.ToInt32(alert["MaxVersion"])).ToArray();
+            Func<string, string> join = column => string.Join(Environment.NewLine, messages.Select(row => row.Table.Columns.Contains(column) ? row[column].ToString() : string.Empty).Where(text => text.Length > 0));
+            answer.Add(new XElement("message", join("Message")), new XElement("moreinfo", join("MoreInfo")), new XElement("downloadlink", join("DownloadLink")),
+                new XElement("url", join("Url")), new XElement("defaulturl", prefix), new XElement(form.Name.LocalName == "checkforupdateswiziq" ? "size" : "windowsize", string.Empty));
+            return answer;
         }
 
         private void CheckAccount(string mailId, string password)
@@ -195,7 +244,7 @@ namespace ServiceStandIn
             string dataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin-data.xml");
             using (new ServiceStandIn("http://127.0.0.1:" + port + "/", dataFile, "ftp://127.0.0.1:" + ftpPort + "/"))
             {
-                Console.WriteLine("Serving aSWeb.asmx and cyriNix.asmx on http://127.0.0.1:" + port + "/; press Enter to stop.");
+                Console.WriteLine("Serving aSWeb.asmx, cyriNix.asmx and glmobileapp/restservice.ashx on http://127.0.0.1:" + port + "/; press Enter to stop.");
                 Console.ReadLine();
             }
         }

@@ -26,5 +26,15 @@ namespace SELVARIA.AS.Desktop.Common.Properties {
                 return ((string)(this["WZ_DSCM_aSWeb_brireNix"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731/glmobileapp/restservice.ashx?")]
+        public string WZ_DSCM_glmobileapp_restservice {
+            get {
+                return ((string)(this["WZ_DSCM_glmobileapp_restservice"]));
+            }
+        }
     }
 }
