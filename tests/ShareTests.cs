@@ -2,7 +2,9 @@ using System.Data;
 using System.Linq;
 using System.Xml.Linq;
 using SELVARIA.ABL.ASD.Domain;
+using System.Web.Services.Protocols;
 using SELVARIA.AS.Desktop.Common;
+using SELVARIA.AS.Desktop.Common.aSWeb;
 using Xunit;
 
 namespace SELVARIA.WZ.Recorder.Tests
@@ -22,6 +24,16 @@ namespace SELVARIA.WZ.Recorder.Tests
             return request.Descendants().Where(e => e.Name.LocalName == name).Select(e => e.Value).ToArray();
         }
 
+        /// <summary>
+        /// An id the service issued for an upload request; the share calls refuse any other.
+        /// </summary>
+        private static long IssuedPresentationId()
+        {
+            RequestUploadDetails details = new RequestUploadDetails { EncAccountName = "asha@example.org", EncAccountPassword = "narrate1", UserId = 101, FileName = "talk.mp4" };
+            using (brireNix service = new brireNix())
+                return service.RequestUpload(details).PresentationID;
+        }
+
         [Fact]
         public void ContactUserNamesAreCheckedAndMappedToAddresses()
         {
@@ -39,21 +51,24 @@ namespace SELVARIA.WZ.Recorder.Tests
         [Fact]
         public void ShareSendsTheCleanedListAndTheMessage()
         {
+            long presentationId = IssuedPresentationId();
             CommonMethod common = new CommonMethod(101);
-            Assert.True(new ProcessUpload().ShareByEmail(common, "asha@example.org", "narrate1", 5001, "benk;cara@example.org,benk;", "Listen to this"));
+            Assert.True(new ProcessUpload().ShareByEmail(common, "asha@example.org", "narrate1", presentationId, "benk;cara@example.org, benk ; cara@example.org", "Listen to this"));
 
             XElement share = service.StandIn.Received("SharePresentation").Last();
             Assert.Equal(new[] { "ben@example.org", "cara@example.org" }, Values(share, "string"));
             Assert.Equal(new[] { "Listen to this" }, Values(share, "EmailMessage"));
-            Assert.Equal(new[] { "5001" }, Values(share, "PresentationID"));
+            Assert.Equal(new[] { presentationId.ToString() }, Values(share, "PresentationID"));
             Assert.Equal(2, common.totalSharedContacts);
+
+            Assert.False(new ProcessUpload().ShareByEmail(common, "asha@example.org", "narrate1", 4999, "ben@example.org", "hi"));
         }
 
         [Fact]
         public void ShareWithAWrongPasswordIsRefused()
         {
-            Assert.ThrowsAny<System.Exception>(() =>
-                new ProcessUpload().ShareByEmail(new CommonMethod(101), "asha@example.org", "wrong", 5001, "ben@example.org", "hi"));
+            Assert.Throws<SoapException>(() =>
+                new ProcessUpload().ShareByEmail(new CommonMethod(101), "asha@example.org", "wrong", IssuedPresentationId(), "ben@example.org", "hi"));
         }
 
         [Fact]
@@ -61,6 +76,7 @@ namespace SELVARIA.WZ.Recorder.Tests
         {
             ProcessUpload process = new ProcessUpload();
             Assert.Equal(new[] { "Optics:2", "Field recording:1" }, process.GetMyCourses(101).Select(c => c.CourseName + ":" + c.CourseType).ToArray());
+            Assert.Null(process.GetMyCourses(102));
             Assert.Equal(new[] { "Lenses", "Mirrors" }, process.GetCourseSections(11).Select(s => s.SectionName).ToArray());
 
             var weeks = process.GetCourseWeeks(12);
@@ -68,19 +84,28 @@ namespace SELVARIA.WZ.Recorder.Tests
             Assert.Equal(new[] { "Monday:1211", "Thursday:1212" }, weeks[0].SubSectionList.Select(d => d.date + ":" + d.SubSectionId).ToArray());
             Assert.Equal(new[] { "Tuesday" }, weeks[1].SubSectionList.Select(d => d.date).ToArray());
 
-            Assert.True(process.PostToCourse(101, 5001, 12, 1212));
-            Assert.Equal(new[] { "1212" }, Values(service.StandIn.Received("PostToCourse").Last(), "sectionId"));
-            Assert.False(process.PostToCourse(102, 5001, 12, 1212));
+            long presentationId = IssuedPresentationId();
+            Assert.True(process.PostToCourse(101, presentationId, 12, 1212, "Lens basics", "Week one"));
+            XElement post = service.StandIn.Received("PostToCourse").Last();
+            Assert.Equal(new[] { "1212", "Lens basics", "Week one" }, new[] { "sectionId", "title", "description" }.Select(name => Values(post, name).Single()));
+            Assert.True(process.PostToCourse(101, presentationId, 11, 112, "Lens basics", string.Empty));
+            Assert.False(process.PostToCourse(102, presentationId, 12, 1212, "Lens basics", string.Empty));
+            Assert.False(process.PostToCourse(101, presentationId, 11, 1212, "Lens basics", string.Empty));
+            Assert.False(process.PostToCourse(101, 4999, 12, 1212, "Lens basics", string.Empty));
         }
 
         [Fact]
-        public void PasscodeIsSavedWithItsExpiry()
+        public void PasscodeIsSavedForTheUploadedPresentationWithItsExpiry()
         {
-            Assert.True(new garnoRen.cyriNix.brireNix().SavePasscode("owl42", 0, 2, 6, 1));
+            long presentationId = IssuedPresentationId();
+            Assert.True(new garnoRen.cyriNix.brireNix().SavePasscode("owl42", presentationId, 2, 6, 1));
             XElement saved = service.StandIn.Received("SavePasscode").Last();
             Assert.Equal(new[] { "owl42" }, Values(saved, "passcode"));
+            Assert.Equal(new[] { presentationId.ToString() }, Values(saved, "presentationId"));
             Assert.Equal(new[] { "2" }, Values(saved, "days"));
             Assert.Equal(new[] { "6" }, Values(saved, "hours"));
+
+            Assert.False(new garnoRen.cyriNix.brireNix().SavePasscode("owl42", 0, 2, 6, 1));
         }
     }
 }

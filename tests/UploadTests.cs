@@ -60,7 +60,7 @@ namespace SELVARIA.WZ.Recorder.Tests
         public void RefusedUploadRequestThrowsAndSendsNothing()
         {
             int before = Directory.GetFiles(service.FtpFolder).Length;
-            Assert.ThrowsAny<SoapException>(() =>
+            Assert.Throws<SoapException>(() =>
                 new ProcessUpload().Upload(Details("nobody@example.org", "x", "a.mp4"), "/nonexistent/a.mp4", (sent, total) => { }));
             Assert.Equal(before, Directory.GetFiles(service.FtpFolder).Length);
         }

@@ -301,17 +301,23 @@ namespace garnoRen
         /// <param name="e"></param>
         private void SelectAll_Checked_1(object sender, RoutedEventArgs e)
         {
-            // Setting IsChecked through the TwoWay binding fires each item's Checked handler.
-            // Those handlers also select rows and append to finalList.
-            contactList.SetSelection(true);
-            ListBoxControl.SelectAll();
+            try
+            {
+                // Setting IsChecked through the TwoWay binding fires each item's Checked handler.
+                // Those handlers also select rows and append to finalList.
+                contactList.SetSelection(true);
+                ListBoxControl.SelectAll();
 
-            TotalSelected.Content = ListBoxControl.SelectedItems.Count;
-            checkBoxCheckedEventHandler(true);
-            // This marks that everything was selected through the header box, so a later uncheck
-            // of it clears all items.
-            isCheckedAll = true;
-
+                TotalSelected.Content = ListBoxControl.SelectedItems.Count;
+                // This marks that everything was selected through the header box, so a later
+                // uncheck of it clears all items.
+                isCheckedAll = true;
+                checkBoxCheckedEventHandler(true);
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("AS", ex.ToString());
+            }
         }
         /// <summary>
         /// function call to uncheck all checkbox.
@@ -322,13 +328,20 @@ namespace garnoRen
         {
             // When a single contact was unchecked, isCheckedAll is already false, and unchecking
             // the header box leaves the other selections untouched.
-            if (isCheckedAll)
+            try
             {
-                contactList.SetSelection(false);
-                ListBoxControl.SelectedItems.Clear();
-                TotalSelected.Content = ListBoxControl.SelectedItems.Count;
-                checkBoxCheckedEventHandler(false);
-                isCheckedAll = false;
+                if (isCheckedAll)
+                {
+                    contactList.SetSelection(false);
+                    ListBoxControl.SelectedItems.Clear();
+                    TotalSelected.Content = ListBoxControl.SelectedItems.Count;
+                    isCheckedAll = false;
+                    checkBoxCheckedEventHandler(false);
+                }
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("AS", ex.ToString());
             }
         }
 

@@ -1,11 +1,27 @@
+using System.ComponentModel;
+
 namespace garnoRen
 {
     /// <summary>
-    /// New instances start unticked, with null name and e-mail.
+    /// New instances start unticked, with null name and e-mail. A change of IsChecked is told to
+    /// the picker's check box binding.
     /// </summary>
-    public class ContactDetail
+    public class ContactDetail : INotifyPropertyChanged
     {
-        public bool IsChecked { get; set; }
+        private bool isChecked;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public bool IsChecked
+        {
+            get { return isChecked; }
+            set
+            {
+                isChecked = value;
+                if (PropertyChanged != null)
+                    PropertyChanged(this, new PropertyChangedEventArgs("IsChecked"));
+            }
+        }
 
         public string ContactName { get; set; }
 

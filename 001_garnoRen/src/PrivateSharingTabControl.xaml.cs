@@ -35,9 +35,9 @@ namespace garnoRen
         public String PassCodeValue = String.Empty;
         public Boolean isPasscode = true;
         /// <summary>
-        /// This is always 0 here and is sent as the presentation id to SavePasscode.
+        /// The uploaded presentation's id, which the capture window sets; sent to SavePasscode.
         /// </summary>
-        long pid = 0;
+        internal long pid = 0;
         Boolean listFlag = true;
         /// <summary>
         /// This is always 1 in this class and is passed unchanged with every change event.

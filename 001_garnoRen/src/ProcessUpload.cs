@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using garnoRen;
 using SELVARIA.AS.Desktop.Common;
 using SELVARIA.AS.Desktop.Common.aSWeb;
-using aSWeb = SELVARIA.AS.Desktop.Common.aSWeb;
 
 namespace SELVARIA.ABL.ASD.Domain
 {
@@ -27,7 +27,7 @@ namespace SELVARIA.ABL.ASD.Domain
         /// </summary>
         public DataTable GetMyContactList(long userId)
         {
-            using (aSWeb.brireNix service = new aSWeb.brireNix())
+            using (brireNix service = new brireNix())
             {
                 return service.GetMyContactList(0, userId).Tables[0];
             }
@@ -39,7 +39,7 @@ namespace SELVARIA.ABL.ASD.Domain
         public RequestUploaded Upload(RequestUploadDetails details, string filePath, UploadProgressHandler progress)
         {
             RequestUploaded uploaded;
-            using (aSWeb.brireNix service = new aSWeb.brireNix())
+            using (brireNix service = new brireNix())
             {
                 uploaded = service.RequestUpload(details);
             }
@@ -50,7 +50,6 @@ namespace SELVARIA.ABL.ASD.Domain
             request.UseBinary = true;
             using (FileStream file = File.OpenRead(filePath))
             {
-                request.ContentLength = file.Length;
                 using (Stream ftpStream = request.GetRequestStream())
                 {
                     byte[] buffer = new byte[CHUNK_SIZE];
@@ -64,21 +63,18 @@ namespace SELVARIA.ABL.ASD.Domain
                     }
                 }
             }
-            using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
-            {
-                if (response.StatusCode != FtpStatusCode.ClosingData && response.StatusCode != FtpStatusCode.FileActionOK)
-                    throw new WebException("FTP upload ended with " + response.StatusDescription);
-            }
+            // GetResponse throws a WebException when the server refuses the file.
+            request.GetResponse().Close();
             return uploaded;
         }
 
         /// <summary>
-        /// Shares the presentation with the recipients, duplicates removed and contact user names
-        /// turned into their e-mail addresses.
+        /// Shares the presentation with the recipients, trimmed, duplicates removed and contact
+        /// user names turned into their e-mail addresses.
         /// </summary>
         public bool ShareByEmail(CommonMethod commonMethod, string mailId, string password, long presentationId, string recipients, string message)
         {
-            string emailList = commonMethod.RemoveUsername(commonMethod.RemoveDuplicate(recipients));
+            string emailList = commonMethod.RemoveUsername(commonMethod.RemoveDuplicate(Regex.Replace(recipients, @"\s*([,;])\s*", "$1")));
             ContentDetails content = new ContentDetails();
             content.EncAccountName = mailId;
             content.EncAccountPassword = password;
@@ -86,25 +82,34 @@ namespace SELVARIA.ABL.ASD.Domain
             content.ShareEmailIDList = emailList.Split(',');
             content.SharePresentation = true;
             content.EmailMessage = message;
-            using (aSWeb.brireNix service = new aSWeb.brireNix())
+            using (brireNix service = new brireNix())
             {
                 return service.SharePresentation(content);
             }
         }
 
+        /// <summary>
+        /// The user's courses, or null when there are none.
+        /// </summary>
         public List<Courses> GetMyCourses(long userId)
         {
             List<Courses> courses = new List<Courses>();
-            foreach (DataRow row in CourseService(service => service.GetMyCourses(userId)).Tables[0].Rows)
-                courses.Add(new Courses { CourseId = Convert.ToInt64(row["CourseId"]), CourseName = row["CourseName"].ToString(), CourseType = Convert.ToInt32(row["CourseType"]) });
-            return courses;
+            using (garnoRen.cyriNix.brireNix service = new garnoRen.cyriNix.brireNix())
+            {
+                foreach (DataRow row in service.GetMyCourses(userId).Tables[0].Rows)
+                    courses.Add(new Courses { CourseId = Convert.ToInt64(row["CourseId"]), CourseName = row["CourseName"].ToString(), CourseType = Convert.ToInt32(row["CourseType"]) });
+            }
+            return courses.Count > 0 ? courses : null;
         }
 
         public List<Section> GetCourseSections(long courseId)
         {
             List<Section> sections = new List<Section>();
-            foreach (DataRow row in CourseService(service => service.GetCourseSections(courseId)).Tables[0].Rows)
-                sections.Add(new Section { SectionId = Convert.ToInt64(row["SectionId"]), SectionName = row["SectionName"].ToString(), SectionNo = row["SectionNo"].ToString() });
+            using (garnoRen.cyriNix.brireNix service = new garnoRen.cyriNix.brireNix())
+            {
+                foreach (DataRow row in service.GetCourseSections(courseId).Tables[0].Rows)
+                    sections.Add(new Section { SectionId = Convert.ToInt64(row["SectionId"]), SectionName = row["SectionName"].ToString(), SectionNo = row["SectionNo"].ToString() });
+            }
             return sections;
         }
 
@@ -113,7 +118,11 @@ namespace SELVARIA.ABL.ASD.Domain
         /// </summary>
         public List<WeekScheduled> GetCourseWeeks(long courseId)
         {
-            DataSet schedule = CourseService(service => service.GetCourseWeeks(courseId));
+            DataSet schedule;
+            using (garnoRen.cyriNix.brireNix service = new garnoRen.cyriNix.brireNix())
+            {
+                schedule = service.GetCourseWeeks(courseId);
+            }
             List<WeekScheduled> weeks = new List<WeekScheduled>();
             foreach (DataRow row in schedule.Tables[0].Rows)
             {
@@ -125,16 +134,15 @@ namespace SELVARIA.ABL.ASD.Domain
             return weeks;
         }
 
-        public bool PostToCourse(long userId, long presentationId, long courseId, long sectionId)
-        {
-            return CourseService(service => service.PostToCourse(userId, presentationId, courseId, sectionId));
-        }
-
-        private static T CourseService<T>(Func<garnoRen.cyriNix.brireNix, T> call)
+        /// <summary>
+        /// Posts the presentation with its title and description to the course's section, or for
+        /// a week-based course to one of its days.
+        /// </summary>
+        public bool PostToCourse(long userId, long presentationId, long courseId, long sectionId, string title, string description)
         {
             using (garnoRen.cyriNix.brireNix service = new garnoRen.cyriNix.brireNix())
             {
-                return call(service);
+                return service.PostToCourse(userId, presentationId, courseId, sectionId, title, description);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Windows.Threading;
 using System.Windows;
@@ -45,8 +46,8 @@ namespace garnoRen
 
         private aSDCaptureStruct obj_aSDCaptureStruct = null;
         /// <summary>
-        /// isPrivate 1 hosts the private form and 0 the public form. Any other value adds no form
-        /// to the panel.
+        /// isPrivate 1 hosts the private form, unless the user type contains "m": that user and
+        /// every other value get the public form, as the picker's routing expects.
         /// </summary>
         public ShareCapturedVideo(int isPrivate, aSDCaptureStruct obj_aSDCaptureStruct)
         {
@@ -55,7 +56,7 @@ namespace garnoRen
             this.obj_aSDCaptureStruct = obj_aSDCaptureStruct;
             this.isPrivate = isPrivate;
 
-            if (isPrivate == 1)
+            if (isPrivate == 1 && !obj_aSDCaptureStruct.stuserdetails.UserType.ToLower().Trim().Contains("m"))
             {
                 if (privateSharingTabControl == null)
                     privateSharingTabControl = new PrivateSharingTabControl();
@@ -64,16 +65,41 @@ namespace garnoRen
                 // The public form below is wired to the same handler through its own event.
                 privateSharingTabControl.ShareControl_ChangeEvent += new PrivateSharingTabControl.ShareControlEventHandler(privateSharingTabControl_ShareControl_ChangeEvent);
             }
-            else if (isPrivate == 0)
+            else
             {
                 publicSharingTabControl = new PublicSharingTabControl();
                 TabItemEmailPanel.Children.Add(publicSharingTabControl);
-                // The public form raises the private form's commands with one argument.
-                publicSharingTabControl.AddContactShareControl_btnClickEvent += (btnName) => privateSharingTabControl_ShareControl_ChangeEvent(btnName, (short)isPrivate);
-                publicSharingTabControl.TabControlSelectionChanged += () => new ProcessUpload().GetMyCourses(obj_aSDCaptureStruct.stuserdetails.UserId);
-                publicSharingTabControl.ComboSectionSelectionChanged += (courseId) => new ProcessUpload().GetCourseSections(courseId);
-                publicSharingTabControl.ComboSyncSectionSelectionChanged += (courseId) => new ProcessUpload().GetCourseWeeks(courseId);
+                publicSharingTabControl.AddContactShareControl_btnClickEvent += new PublicSharingTabControl.AddContactShareControlEventHandler(publicSharingTabControl_AddContactShareControl_btnClickEvent);
+                publicSharingTabControl.TabControlSelectionChanged += new PublicSharingTabControl.TabControlEventHandler(publicSharingTabControl_TabControlSelectionChanged);
+                publicSharingTabControl.ComboSectionSelectionChanged += new PublicSharingTabControl.ComboboxSelectionEventHandler(publicSharingTabControl_ComboSectionSelectionChanged);
+                publicSharingTabControl.ComboSyncSectionSelectionChanged += new PublicSharingTabControl.ComboboxSyncSelectionEventHandler(publicSharingTabControl_ComboSyncSectionSelectionChanged);
             }
+        }
+
+        /// <summary>
+        /// The public form raises the private form's commands with one argument.
+        /// </summary>
+        void publicSharingTabControl_AddContactShareControl_btnClickEvent(string btnName)
+        {
+            privateSharingTabControl_ShareControl_ChangeEvent(btnName, (short)isPrivate);
+        }
+
+        /// <summary>
+        /// The user's courses for the course tab, or null when there are none.
+        /// </summary>
+        List<Courses> publicSharingTabControl_TabControlSelectionChanged()
+        {
+            return new ProcessUpload().GetMyCourses(obj_aSDCaptureStruct.stuserdetails.UserId);
+        }
+
+        List<Section> publicSharingTabControl_ComboSectionSelectionChanged(long CourseId)
+        {
+            return new ProcessUpload().GetCourseSections(CourseId);
+        }
+
+        List<WeekScheduled> publicSharingTabControl_ComboSyncSectionSelectionChanged(long CourseId)
+        {
+            return new ProcessUpload().GetCourseWeeks(CourseId);
         }
 
         /// <summary>
@@ -90,8 +116,9 @@ namespace garnoRen
                     long primaryUserid = obj_aSDCaptureStruct.stuserdetails.UserId;
                     string usrType = obj_aSDCaptureStruct.stuserdetails.UserType;
 
-                    // The host is told the picker is visible before contacts load. This happens
-                    // even when no contacts turn up and the no-contact bar is shown instead.
+                    // The host is told the picker is visible before contacts load. When no
+                    // contacts turn up, the no-contact bar is shown instead and the host is told
+                    // the picker is hidden again.
                     cl("isVisible", true);
 
                     // A new picker is built when none exists or the last one produced no
@@ -125,6 +152,7 @@ namespace garnoRen
                                     privateSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
                                 else
                                     publicSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
+                                cl("isVisible", false);
                             }
                             else
                             {
@@ -150,6 +178,7 @@ namespace garnoRen
                                 privateSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
                             else
                                 publicSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
+                            cl("isVisible", false);
                         }
                         else
                         {

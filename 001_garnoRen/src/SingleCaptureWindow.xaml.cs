@@ -236,6 +236,8 @@ namespace garnoRen
             SaveUsage(obj_aSDCaptureStruct.stuserdetails.UserId, ElraNorUsageCount.Upload);
 
             shareControl = new ShareCapturedVideo(isPrivate, obj_aSDCaptureStruct);
+            if (shareControl.privateSharingTabControl != null)
+                shareControl.privateSharingTabControl.pid = uploadedDetails.PresentationID;
             shareControl.TabContentChaneEvent += new ShareCapturedVideo.TabControlWindowChaneEventHandler(shareControl_TabContentChaneEvent);
             ShareButton.IsEnabled = false;
             ShowInLayout(shareControl, SHARE_MODE);
@@ -249,8 +251,11 @@ namespace garnoRen
                 ShareButton.Visibility = isAddContactWindow ? Visibility.Collapsed : Visibility.Visible;
         }
 
+        /// <summary>
+        /// A passcode, when given, is sent at the end of the message.
+        /// </summary>
         private void ShareByEmail(CommonMethod commonMethod, Dictionary<SettingFields, string> account, TextBox recipientsBox, TextBox messageBox,
-            Label recipientsLabel, Label messageLabel, FrameworkElement successBar, System.Windows.Documents.Run sharedCount, FrameworkElement failureBar)
+            Label recipientsLabel, Label messageLabel, FrameworkElement successBar, System.Windows.Documents.Run sharedCount, FrameworkElement failureBar, string passcode)
         {
             string recipients = recipientsBox.Text.StartsWith("Enter an e-mail address") ? string.Empty : recipientsBox.Text.Trim();
             string message = messageBox.Text == "Write your message here." ? string.Empty : messageBox.Text.Trim();
@@ -258,6 +263,8 @@ namespace garnoRen
             messageLabel.Visibility = message.Length == 0 || !commonMethod.checkMessageLength(message) ? Visibility.Visible : Visibility.Collapsed;
             if (recipientsLabel.Visibility == Visibility.Visible || messageLabel.Visibility == Visibility.Visible)
                 return;
+            if (!string.IsNullOrEmpty(passcode))
+                message += Environment.NewLine + "Passcode: " + passcode;
 
             if (new ProcessUpload().ShareByEmail(commonMethod, account[SettingFields.MailID], account[SettingFields.Password], uploadedDetails.PresentationID, recipients, message))
             {
@@ -280,8 +287,16 @@ namespace garnoRen
             if (!(section is long) || (long)section < 0)
                 return;
 
-            bool posted = new ProcessUpload().PostToCourse(obj_aSDCaptureStruct.stuserdetails.UserId, uploadedDetails.PresentationID,
-                (long)form.CmbSelectCourse.SelectedValue, (long)section);
+            bool posted = false;
+            try
+            {
+                posted = new ProcessUpload().PostToCourse(obj_aSDCaptureStruct.stuserdetails.UserId, uploadedDetails.PresentationID,
+                    (long)form.CmbSelectCourse.SelectedValue, (long)section, form.TextBox_CoursesTitle.Text.Trim(), form.Textbox_CoursesDescription.Text.Trim());
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("PostToCourse", ex.ToString());
+            }
             form.CoursesUploadSuccessfulBorder.Visibility = posted ? Visibility.Visible : Visibility.Collapsed;
             form.CoursesShareFailureBorder.Visibility = posted ? Visibility.Collapsed : Visibility.Visible;
             if (posted)
@@ -396,20 +411,24 @@ namespace garnoRen
             try
             {
                 IncrementUsage(UsageKeys.ShareButtonClicked);
-                IncrementUsage(UsageKeys.ShareEmailsUsage);
                 Dictionary<SettingFields, string> account = GetDefaultAccount();
                 CommonMethod commonMethod = new CommonMethod(obj_aSDCaptureStruct.stuserdetails.UserId);
                 PublicSharingTabControl publicForm = shareControl.publicSharingTabControl;
                 PrivateSharingTabControl privateForm = shareControl.privateSharingTabControl;
 
                 if (publicForm != null && publicForm.TabItemElraNorShare.IsSelected)
+                {
                     PostToCourse(publicForm);
-                else if (publicForm != null)
+                    return;
+                }
+                IncrementUsage(UsageKeys.ShareEmailsUsage);
+                if (publicForm != null)
                     ShareByEmail(commonMethod, account, publicForm.TextBox_AddPeople, publicForm.Textbox_Message, publicForm.EmptyEmailLbl,
-                        publicForm.MessageValidation, publicForm.UploadSuccessfulBorder, publicForm.TotalSharedContacts, publicForm.ShareFailureBorder);
+                        publicForm.MessageValidation, publicForm.UploadSuccessfulBorder, publicForm.TotalSharedContacts, publicForm.ShareFailureBorder, null);
                 else
                     ShareByEmail(commonMethod, account, privateForm.TextBox_AddPeople, privateForm.TextBox_Message, privateForm.EmptyEmailLbl,
-                        privateForm.MessageValidation, privateForm.UploadSuccessfulBorder, privateForm.TotalSharedContacts, null);
+                        privateForm.MessageValidation, privateForm.UploadSuccessfulBorder, privateForm.TotalSharedContacts, null,
+                        privateForm.SendPassChkBox.IsChecked == true ? privateForm.PassCodeValue : null);
             }
             catch (Exception ex)
             {

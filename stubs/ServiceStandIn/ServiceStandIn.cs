@@ -25,6 +25,7 @@ namespace ServiceStandIn
         private readonly string ftpRoot;
         private readonly string prefix;
         private readonly List<XElement> received = new List<XElement>();
+        private readonly HashSet<string> issuedIds = new HashSet<string>();
         private int lastPresentationId = 5000;
         private long lastUniqueKey = 7000;
 
@@ -86,7 +87,9 @@ namespace ServiceStandIn
                 }
                 catch (Exception ex)
                 {
-                    Reply(context, 500, Envelope(new XElement(Soap + "Fault", new XElement("faultcode", "soap:Server"), new XElement("faultstring", ex.Message))));
+                    // A fault of the body's processing carries a detail element (SOAP 1.1, 4.4);
+                    // without it the client takes it for a header fault.
+                    Reply(context, 500, Envelope(new XElement(Soap + "Fault", new XElement("faultcode", "soap:Server"), new XElement("faultstring", ex.Message), new XElement("detail"))));
                 }
             }
         }
@@ -121,6 +124,8 @@ namespace ServiceStandIn
                 case "RequestUpload":
                     CheckAccount(value("EncAccountName"), value("EncAccountPassword"));
                     int presentationId = Interlocked.Increment(ref lastPresentationId);
+                    lock (issuedIds)
+                        issuedIds.Add(presentationId.ToString());
                     string uniqueName = "p" + presentationId;
                     return new XElement(result,
                         new XElement(ns + "PresentationID", presentationId),
@@ -132,9 +137,9 @@ namespace ServiceStandIn
                         new XElement(ns + "Prefix", uniqueName));
                 case "SharePresentation":
                     CheckAccount(value("EncAccountName"), value("EncAccountPassword"));
-                    return new XElement(result, XmlConvert.ToString(request.Descendants(ns + "string").Any()));
+                    return new XElement(result, XmlConvert.ToString(Issued(value("PresentationID")) && request.Descendants(ns + "string").Any(address => address.Value.Length > 0)));
                 case "SavePasscode":
-                    return new XElement(result, XmlConvert.ToString(value("passcode").Length > 0));
+                    return new XElement(result, XmlConvert.ToString(Issued(value("presentationId")) && value("passcode").Length > 0));
                 case "GetMyCourses":
                     return Rows(result, "Courses", Select("Course", "UserId", value("userId")), "CourseId", "CourseName", "CourseType");
                 case "GetCourseSections":
@@ -147,7 +152,11 @@ namespace ServiceStandIn
                     schedule.Tables.Add(days.Copy());
                     return Serialize(result, schedule);
                 case "PostToCourse":
-                    return new XElement(result, XmlConvert.ToString(Select("Course", "UserId", value("userId"), "CourseId", value("courseId")).Length > 0));
+                    // The section is one of the course's sections, or a day of one of its weeks.
+                    bool inCourse = Select("Section", "CourseId", value("courseId"), "SectionId", value("sectionId")).Length > 0
+                        || Select("Week", "CourseId", value("courseId")).Any(week => Select("Day", "SectionId", week["SectionId"].ToString(), "SubSectionId", value("sectionId")).Length > 0);
+                    return new XElement(result, XmlConvert.ToString(Issued(value("presentationId")) && inCourse
+                        && Select("Course", "UserId", value("userId"), "CourseId", value("courseId")).Length > 0));
                 default:
                     throw new InvalidOperationException("Unknown operation " + request.Name.LocalName);
             }
@@ -186,6 +195,12 @@ namespace ServiceStandIn
             answer.Add(new XElement("message", join("Message")), new XElement("moreinfo", join("MoreInfo")), new XElement("downloadlink", join("DownloadLink")),
                 new XElement("url", join("Url")), new XElement("defaulturl", prefix), new XElement(form.Name.LocalName == "checkforupdateswiziq" ? "size" : "windowsize", string.Empty));
             return answer;
+        }
+
+        private bool Issued(string presentationId)
+        {
+            lock (issuedIds)
+                return issuedIds.Contains(presentationId);
         }
 
         private void CheckAccount(string mailId, string password)

@@ -56,12 +56,14 @@ namespace garnoRen.cyriNix {
 
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.slidehub.example/PostToCourse", RequestNamespace="http://www.slidehub.example/", ResponseNamespace="http://www.slidehub.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        public bool PostToCourse(long userId, long presentationId, long courseId, long sectionId) {
+        public bool PostToCourse(long userId, long presentationId, long courseId, long sectionId, string title, string description) {
             object[] results = this.Invoke("PostToCourse", new object[] {
                         userId,
                         presentationId,
                         courseId,
-                        sectionId});
+                        sectionId,
+                        title,
+                        description});
             return ((bool)(results[0]));
         }
     }
