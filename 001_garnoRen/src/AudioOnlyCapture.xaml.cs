@@ -154,6 +154,7 @@ namespace garnoRen
                         obj_aSDCaptureStruct.ffmpegId = ffmpeg.Id;
                         string output = ffmpeg.StandardError.ReadToEnd();
                         ffmpeg.WaitForExit();
+                        obj_aSDCaptureStruct.ffmpegId = 0;
                         if (ffmpeg.ExitCode != 0)
                             throw new InvalidOperationException("ffmpeg failed: " + output);
                         System.Text.RegularExpressions.Match duration = System.Text.RegularExpressions.Regex.Match(output, @"Duration: (\d\d:\d\d:\d\d)");
@@ -166,9 +167,52 @@ namespace garnoRen
                 }
                 catch (Exception ex)
                 {
-                    Dispatcher.Invoke(() => Error.Show("AS_CP_001", ex.ToString(), Error.MessageMode.OK));
+                    // A capture the user dropped ends here without a message; a failed one is
+                    // dropped once the message is read.
+                    if (!isCancelled)
+                    {
+                        Dispatcher.Invoke(() => Error.Show("AS_CP_001", ex.ToString(), Error.MessageMode.OK));
+                        waitControl.Cancel();
+                    }
                 }
             });
+        }
+
+        /// <summary>
+        /// Drops a capture whose processing window closed before it was finished: ffmpeg, if it
+        /// still runs, is stopped and the capture folder removed.
+        /// </summary>
+        public void DropCapture()
+        {
+            isCancelled = true;
+            try
+            {
+                if (obj_aSDCaptureStruct.ffmpegId != 0)
+                {
+                    using (Process ffmpeg = Process.GetProcessById(obj_aSDCaptureStruct.ffmpegId))
+                    {
+                        ffmpeg.Kill();
+                        ffmpeg.WaitForExit();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("DropCapture", ex.ToString());
+            }
+            DeleteCaptureFolder();
+        }
+
+        private void DeleteCaptureFolder()
+        {
+            try
+            {
+                Directory.Delete(obj_aSDCaptureStruct.FileLocation, true);
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("AudioOnlyCapture", ex.ToString());
+            }
         }
 
         private void SaveCaptureDetails()
@@ -336,14 +380,7 @@ namespace garnoRen
             if (!isProcessing)
             {
                 mciSendString("close " + DEVICE_ALIAS, null, 0, IntPtr.Zero);
-                try
-                {
-                    Directory.Delete(obj_aSDCaptureStruct.FileLocation, true);
-                }
-                catch (Exception ex)
-                {
-                    Error.WriteLog("AudioOnlyCapture", ex.ToString());
-                }
+                DeleteCaptureFolder();
                 singleCaptureWindow.Show();
             }
         }

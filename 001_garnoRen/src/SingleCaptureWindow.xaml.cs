@@ -8,6 +8,7 @@ using DRARAREN.CustomException;
 using SELVARIA.ABL.ASD.Domain;
 using SELVARIA.AS.Desktop.Common;
 using SELVARIA.AS.Desktop.Common.aSWeb;
+using SELVARIA.AS.Desktop.Common.Custom_Controls;
 using SELVARIA.AS.Desktop.Common.Enums;
 
 namespace garnoRen
@@ -40,6 +41,7 @@ namespace garnoRen
         private long transferedSize = 0;
         private long totalFileSize = 0;
         private int currentMode = START_MODE;
+        private bool isUploading = false;
         #endregion
 
         public SingleCaptureWindow()
@@ -83,7 +85,7 @@ namespace garnoRen
 
         /// <summary>
         /// Writes this recording's record of the upload history with the given status, in place of
-        /// any earlier record of the same folder.
+        /// any earlier record of the same file.
         /// </summary>
         public void SaveUploadHistory(string status)
         {
@@ -181,7 +183,7 @@ namespace garnoRen
         private List<Dictionary<SettingFields, string>> RemoveHistory(Config config)
         {
             List<Dictionary<SettingFields, string>> history = config.GetVideoUploadList();
-            history.RemoveAll(record => record[SettingFields.VideoFolderName] == obj_aSDCaptureStruct.FileLocation);
+            history.RemoveAll(record => record[SettingFields.ZipFilePath] == obj_aSDCaptureStruct.fileToPlayPath);
             return history;
         }
 
@@ -222,25 +224,55 @@ namespace garnoRen
             }));
         }
 
+        /// <summary>
+        /// Writes the upload's result to the history. A window closed during the upload kept its
+        /// thread for this; the thread ends once the result is written.
+        /// </summary>
         private void UploadFinished(Task<RequestUploaded> upload)
         {
-            if (upload.IsFaulted)
+            try
             {
-                Error.WriteLog("AS_UP_001", upload.Exception.ToString());
-                capturePreview.ProcessUnSucessfull();
-                SaveUploadHistory("Failed");
-                return;
-            }
-            uploadedDetails = upload.Result;
-            SaveUploadHistory("Uploaded");
-            SaveUsage(obj_aSDCaptureStruct.stuserdetails.UserId, ElraNorUsageCount.Upload);
+                isUploading = false;
+                if (upload.IsFaulted)
+                {
+                    Error.WriteLog("AS_UP_001", upload.Exception.ToString());
+                    SaveUploadHistory("Failed");
+                    if (IsVisible)
+                        capturePreview.ProcessUnSucessfull();
+                    else
+                        EndWindowThread();
+                    return;
+                }
+                uploadedDetails = upload.Result;
+                SaveUploadHistory("Uploaded");
+                SaveUsage(obj_aSDCaptureStruct.stuserdetails.UserId, ElraNorUsageCount.Upload);
+                if (!IsVisible)
+                {
+                    EndWindowThread();
+                    return;
+                }
 
-            shareControl = new ShareCapturedVideo(isPrivate, obj_aSDCaptureStruct);
-            if (shareControl.privateSharingTabControl != null)
-                shareControl.privateSharingTabControl.pid = uploadedDetails.PresentationID;
-            shareControl.TabContentChaneEvent += new ShareCapturedVideo.TabControlWindowChaneEventHandler(shareControl_TabContentChaneEvent);
-            ShareButton.IsEnabled = false;
-            ShowInLayout(shareControl, SHARE_MODE);
+                shareControl = new ShareCapturedVideo(isPrivate, obj_aSDCaptureStruct);
+                if (shareControl.privateSharingTabControl != null)
+                    shareControl.privateSharingTabControl.pid = uploadedDetails.PresentationID;
+                shareControl.TabContentChaneEvent += new ShareCapturedVideo.TabControlWindowChaneEventHandler(shareControl_TabContentChaneEvent);
+                ShareButton.IsEnabled = false;
+                ShowInLayout(shareControl, SHARE_MODE);
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("UploadFinished", ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// A preview runs on the thread WaitControl started; once its window is done, that
+        /// thread's dispatcher has nothing left to serve.
+        /// </summary>
+        private void EndWindowThread()
+        {
+            if (Dispatcher != Application.Current.Dispatcher)
+                Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Background);
         }
 
         void shareControl_TabContentChaneEvent(string eventName, bool isAddContactWindow)
@@ -346,7 +378,9 @@ namespace garnoRen
                 {
                     config.SetConfigSettings(ConfigKeyNames.VideoUploadedHis, RemoveHistory(config), false);
                 }
-                // The preview holds the file open, so it goes before the folder is deleted.
+                // The preview holds the file open once played, so it is closed before the folder is
+                // deleted.
+                ((CapturePrevPlayer)UploadLayoutPanel.Children[0]).PreviewMedia.Close();
                 UploadLayoutPanel.Children.Clear();
                 if (Directory.Exists(obj_aSDCaptureStruct.FileLocation))
                     Directory.Delete(obj_aSDCaptureStruct.FileLocation, true);
@@ -360,9 +394,16 @@ namespace garnoRen
 
         private void LooksFineButton_Click(object sender, RoutedEventArgs e)
         {
-            IncrementUsage(UsageKeys.LooksFineClicked);
-            UploadLayoutPanel.Children.Clear();
-            ShowUploadDetails();
+            try
+            {
+                IncrementUsage(UsageKeys.LooksFineClicked);
+                UploadLayoutPanel.Children.Clear();
+                ShowUploadDetails();
+            }
+            catch (Exception ex)
+            {
+                Error.WriteLog("LooksFineButton_Click", ex.ToString());
+            }
         }
 
         private void UploadButton_Click(object sender, RoutedEventArgs e)
@@ -384,7 +425,7 @@ namespace garnoRen
                 Dictionary<SettingFields, string> account = GetDefaultAccount();
                 if (account == null)
                 {
-                    Error.Show("AS_UW_001", "No account is signed in.", Error.MessageMode.OK);
+                    Error.Show("AS_UW_001", "No account is signed in.", Error.MessageMode.OK, "Please sign in from the start window, then upload again.");
                     return;
                 }
 
@@ -397,6 +438,7 @@ namespace garnoRen
                 ShowInLayout(capturePreview, UPLOADING_MODE);
                 SaveUsage(obj_aSDCaptureStruct.stuserdetails.UserId, ElraNorUsageCount.UploadStarted);
 
+                isUploading = true;
                 Task.Run(() => new ProcessUpload().Upload(details, filePath, UploadProgress))
                     .ContinueWith(UploadFinished, TaskScheduler.FromCurrentSynchronizationContext());
             }
@@ -442,13 +484,13 @@ namespace garnoRen
         }
 
         /// <summary>
-        /// The preview runs on the thread WaitControl started; once it closes, that thread's
-        /// dispatcher has nothing left to serve. The processing window is followed by the preview.
+        /// The processing window's thread is ended by WaitControl, which follows it with the
+        /// preview; an upload in progress keeps the thread until UploadFinished.
         /// </summary>
         private void Window_Closed(object sender, EventArgs e)
         {
-            if (currentMode != PROCESSING_MODE && Dispatcher != Application.Current.Dispatcher)
-                Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Background);
+            if (currentMode != PROCESSING_MODE && !isUploading)
+                EndWindowThread();
         }
         #endregion
     }

@@ -62,7 +62,6 @@ namespace garnoRen
                             CapturePrevPlayer capturePrev = new CapturePrevPlayer(previewFile);
                             Popup = null;
                             StatusThread = null;
-                            capturePrev.PreviewMedia.MediaOpened += new RoutedEventHandler(PreviewMedia_MediaOpened);
                             Popup = new SingleCaptureWindow();
                             Popup.obj_aSDCaptureStruct = obj_aSDCaptureStructLocal;
                             Popup.UploadLayoutPanel.Children.Clear();
@@ -71,6 +70,9 @@ namespace garnoRen
                             Popup.ManageUI(3);
                             Popup.UploadLayoutPanel.Visibility = Visibility.Visible;
                             Popup.Show();
+                            // The recording is in the history as pending from the moment its
+                            // preview is shown, whether or not it is played.
+                            Popup.SaveUploadHistory("Pending");
                             isCaptureCalculationCompleted = false;
                         }
                     });
@@ -92,18 +94,30 @@ namespace garnoRen
 
         void Popup_Closed(object sender, EventArgs e)
         {
-            // When the user closes the wait window before Stop runs, the recording is abandoned
-            // and the capture windows are closed on their own thread.
+            // When the wait window closes before Stop runs (the user closed it, or Cancel), the
+            // recording is abandoned: the capture windows are closed on their own thread, the
+            // capture is dropped, and this thread ends, as no preview follows.
             if (!isCaptureCalculationCompleted)
             {
                 Action act = () =>
                 {
                     audioOnlyCapture.singleCaptureWindow.Close();
                     audioOnlyCapture.Close();
+                    audioOnlyCapture.DropCapture();
                 };
                 audioOnlyCapture.Dispatcher.Invoke(act);
+                Popup.Dispatcher.BeginInvokeShutdown(DispatcherPriority.Background);
             }
             Popup.Close();
+        }
+
+        /// <summary>
+        /// Closes the wait window of a recording that can't be finished.
+        /// </summary>
+        public void Cancel()
+        {
+            if (Popup != null)
+                Popup.Dispatcher.BeginInvoke(new Action(() => Popup.Close()));
         }
 
         /// <summary>
@@ -133,14 +147,6 @@ namespace garnoRen
                    }));
             }
         }
-
-        #region Preview
-        void PreviewMedia_MediaOpened(object sender, RoutedEventArgs e)
-        {
-            // Runs when the preview first loads the file, marking the upload as pending.
-            Popup.SaveUploadHistory("Pending");
-        }
-        #endregion
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {

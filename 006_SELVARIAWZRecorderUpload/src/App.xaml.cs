@@ -105,6 +105,14 @@ namespace SELVARIA.WZ.Recorder.Upload
                 usageInfoObject = UsageInfoWZ.Load();
                 SingleCaptureWindow.usageInfoObject = usageInfoObject;
                 DRARAREN.CustomException.Error.Version = version;
+                using (Config config = new Config())
+                {
+                    // The upload form's category and licence lists are written once, when absent.
+                    if (config.GetConfigSettings(ConfigKeyNames.Categories).Length == 0)
+                        config.SetConfigSettings(ConfigKeyNames.Categories, "Arts,Business,Education ,Music,Science,Technology");
+                    if (config.GetConfigSettings(ConfigKeyNames.License).Length == 0)
+                        config.SetConfigSettings(ConfigKeyNames.License, "All rights reserved,Creative Commons Attribution,Creative Commons Attribution-ShareAlike");
+                }
                 if (new Config().GetSendInfoSettings(ConfigKeyNames.SendInfo, true))
                     usageInfoObject.UploadData();
                 new WebHandles().CheckForUpdates(version, false, false);
