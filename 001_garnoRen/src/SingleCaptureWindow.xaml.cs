@@ -237,27 +237,27 @@ namespace garnoRen
                 {
                     Error.WriteLog("AS_UP_001", upload.Exception.ToString());
                     SaveUploadHistory("Failed");
-                    if (IsVisible)
-                        capturePreview.ProcessUnSucessfull();
-                    else
-                        EndWindowThread();
-                    return;
                 }
-                uploadedDetails = upload.Result;
-                SaveUploadHistory("Uploaded");
-                SaveUsage(obj_aSDCaptureStruct.stuserdetails.UserId, ElraNorUsageCount.Upload);
-                if (!IsVisible)
+                else
                 {
-                    EndWindowThread();
-                    return;
+                    uploadedDetails = upload.Result;
+                    SaveUploadHistory("Uploaded");
+                    SaveUsage(obj_aSDCaptureStruct.stuserdetails.UserId, ElraNorUsageCount.Upload);
                 }
 
-                shareControl = new ShareCapturedVideo(isPrivate, obj_aSDCaptureStruct);
-                if (shareControl.privateSharingTabControl != null)
-                    shareControl.privateSharingTabControl.pid = uploadedDetails.PresentationID;
-                shareControl.TabContentChaneEvent += new ShareCapturedVideo.TabControlWindowChaneEventHandler(shareControl_TabContentChaneEvent);
-                ShareButton.IsEnabled = false;
-                ShowInLayout(shareControl, SHARE_MODE);
+                if (!IsVisible)
+                    EndWindowThread();
+                else if (upload.IsFaulted)
+                    capturePreview.ProcessUnSucessfull();
+                else
+                {
+                    shareControl = new ShareCapturedVideo(isPrivate, obj_aSDCaptureStruct);
+                    if (shareControl.privateSharingTabControl != null)
+                        shareControl.privateSharingTabControl.pid = uploadedDetails.PresentationID;
+                    shareControl.TabContentChaneEvent += new ShareCapturedVideo.TabControlWindowChaneEventHandler(shareControl_TabContentChaneEvent);
+                    ShareButton.IsEnabled = false;
+                    ShowInLayout(shareControl, SHARE_MODE);
+                }
             }
             catch (Exception ex)
             {
