@@ -267,11 +267,12 @@ namespace garnoRen
 
         /// <summary>
         /// A preview runs on the thread WaitControl started; once its window is done, that
-        /// thread's dispatcher has nothing left to serve.
+        /// thread's dispatcher has nothing left to serve, whether or not the start window's thread
+        /// still runs.
         /// </summary>
         private void EndWindowThread()
         {
-            if (Dispatcher != Application.Current.Dispatcher)
+            if (Application.Current == null || Dispatcher != Application.Current.Dispatcher)
                 Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Background);
         }
 

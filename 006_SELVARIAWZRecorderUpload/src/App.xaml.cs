@@ -115,7 +115,6 @@ namespace SELVARIA.WZ.Recorder.Upload
                 }
                 if (new Config().GetSendInfoSettings(ConfigKeyNames.SendInfo, true))
                     usageInfoObject.UploadData();
-                new WebHandles().CheckForUpdates(version, false, false);
             }
             catch (Exception exp)
             {
@@ -137,6 +136,16 @@ namespace SELVARIA.WZ.Recorder.Upload
                 // Exactly two arguments are needed for the Explorer modes. Any other count,
                 // including none, shows the intro screen.
                 objIntro.Show();
+                try
+                {
+                    // The quiet check runs once the intro is shown, so an alerts window it closes
+                    // unshown is never the last window.
+                    new WebHandles().CheckForUpdates(version, false, false);
+                }
+                catch (Exception exp)
+                {
+                    DRARAREN.CustomException.Error.WriteLog(ASDESKTOP_APP, exp.ToString());
+                }
             }
          }
 
