@@ -38,6 +38,7 @@ namespace SELVARIA.WZ.Recorder.Tests
         public void ContactUserNamesAreCheckedAndMappedToAddresses()
         {
             DataTable contacts = new ProcessUpload().GetMyContactList(101);
+            new DataSet().Tables.Add(contacts);
             Assert.Equal(new[] { "benk", "cara.l" }, contacts.Rows.Cast<DataRow>().Select(row => row["contactname"].ToString()).ToArray());
 
             CommonMethod common = new CommonMethod(101);

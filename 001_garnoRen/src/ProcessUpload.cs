@@ -23,13 +23,14 @@ namespace SELVARIA.ABL.ASD.Domain
         private const int CHUNK_SIZE = 64 * 1024;
 
         /// <summary>
-        /// The user's contacts, one row each with the columns contactid, email and contactname.
+        /// The user's contacts, in a table that belongs to no DataSet, one row each with the columns
+        /// contactid, email and contactname.
         /// </summary>
         public DataTable GetMyContactList(long userId)
         {
             using (brireNix service = new brireNix())
             {
-                return service.GetMyContactList(0, userId).Tables[0];
+                return service.GetMyContactList(0, userId).Tables[0].Copy();
             }
         }
 

@@ -429,6 +429,8 @@ namespace garnoRen
                     Error.Show("AS_UW_001", "No account is signed in.", Error.MessageMode.OK, "Please sign in from the start window, then upload again.");
                     return;
                 }
+                obj_aSDCaptureStruct.stuserdetails.UserId = Convert.ToInt64(account[SettingFields.UserID]);
+                obj_aSDCaptureStruct.stuserdetails.UserType = account[SettingFields.UserType];
 
                 obj_aSDCaptureStruct.presentationTitle = title;
                 isPrivate = uploadControl.PrivacyComboBox.SelectedIndex == 1 ? 1 : 0;
