@@ -38,6 +38,7 @@ namespace garnoRen
         {
             // Runs a separate STA thread with its own dispatcher, so the indicator keeps updating
             // while the calling thread is busy finishing the recording.
+            ManualResetEvent popupShown = new ManualResetEvent(false);
             StatusThread = new Thread(() =>
             {
                 try
@@ -76,13 +77,14 @@ namespace garnoRen
                             isCaptureCalculationCompleted = false;
                         }
                     });
+                    popupShown.Set();
                     // Blocks here and pumps messages until the dispatcher shuts down, keeping the
                     // popup and the preview responsive.
                     Dispatcher.Run();
                 }
                 catch (Exception ex)
                 {
-
+                    popupShown.Set();
                 }
             });
 
@@ -90,6 +92,8 @@ namespace garnoRen
             StatusThread.Priority = System.Threading.ThreadPriority.Normal;
 
             StatusThread.Start();
+            // Stop needs the processing window, so Start returns once it is shown.
+            popupShown.WaitOne();
         }
 
         void Popup_Closed(object sender, EventArgs e)
@@ -121,7 +125,8 @@ namespace garnoRen
         }
 
         /// <summary>
-        /// Does nothing if Start has not yet created Popup, so no preview opens in that case.
+        /// Replaces the processing window that Start showed with the preview; Popup is null only
+        /// when Start could not build it.
         /// </summary>
         public void Stop(string fileName, aSDCaptureStruct objAsdStru)
         {
