@@ -37,8 +37,10 @@ namespace SELVARIA.WZ.Recorder.Tests
             Assert.Equal(3, common.totalSharedContacts);
             Assert.Equal("d@x.org", common.RemoveDuplicate("d@x.org,d@x.org,"));
             Assert.Equal(4, common.totalSharedContacts);
+            Assert.Equal("e@x.org", common.RemoveDuplicate("e@x.org, e@x.org"));
+            Assert.Equal(5, common.totalSharedContacts);
             Assert.Equal(string.Empty, common.RemoveDuplicate("   "));
-            Assert.Equal(4, common.totalSharedContacts);
+            Assert.Equal(5, common.totalSharedContacts);
         }
     }
 }

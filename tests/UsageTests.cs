@@ -37,7 +37,7 @@ namespace SELVARIA.WZ.Recorder.Tests
         }
 
         [Fact]
-        public void UsageCountReachesTheServiceWithItsUserTypeAndVersion()
+        public void UsageCountAndInfoReachTheServiceAsSent()
         {
             new UsageInfoWzq().SaveWZUsageInfoInDB(101, (int)ElraNorUsageCount.ShareViaEmail, "1.0.0.0", "32bit", 7001);
 
@@ -45,6 +45,9 @@ namespace SELVARIA.WZ.Recorder.Tests
             Assert.Equal("101", (string)count.Element("ud"));
             Assert.Equal(((int)ElraNorUsageCount.ShareViaEmail).ToString(), (string)count.Element("infotyp"));
             Assert.Equal("1000", (string)count.Element("cv"));
+
+            new UsageInfoWzq().SaveWZInfo("os=Windows 10&lang=fr-é", "Info", 1000, 7001, "32bit");
+            Assert.Equal("os=Windows 10&lang=fr-é", (string)service.StandIn.Received("savewzinfo").Last().Element("info"));
         }
     }
 }

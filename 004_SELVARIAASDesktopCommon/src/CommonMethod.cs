@@ -65,6 +65,8 @@ namespace SELVARIA.AS.Desktop.Common
 
                 char[] spearator = { ',', ';' };
                 string[] emailStrArr = emailList.Split(spearator);
+                for (int i = 0; i < emailStrArr.Length; i++)
+                    emailStrArr[i] = emailStrArr[i].Trim();
                 emailStrArr = emailStrArr.Distinct().ToArray();
                 emailList = string.Empty;
                 for (int i = 0; i < emailStrArr.Length; i++)

@@ -219,11 +219,10 @@ namespace SELVARIA.AS.Desktop.Common
                 preAccounts = CreateList(GetConfigSettings(ConfigKeyNames.Accounts), ConfigKeyNames.Accounts);
                 string defaultUserId = GetConfigSettings(ConfigKeyNames.DefaultAccount);
 
-                // The raw stored value is used, not parsed by CreateList, so a "--" written after
-                // the ID by the list overload stays in defaultAccountName.
+                // A "--" written after the ID by the list overload is dropped.
                 if (defaultUserId != null && defaultUserId.Length > 0)
                 {
-                    defaultAccountName = defaultUserId;
+                    defaultAccountName = defaultUserId.Split(new string[] { KEY_SEPERATOR }, StringSplitOptions.None)[0];
                 }
                 else
                 {
@@ -724,11 +723,10 @@ namespace SELVARIA.AS.Desktop.Common
                             break;
 
                         case ConfigKeyNames.Uploads:
-                            // The upload date is not taken from the dictionary. Each record is
-                            // stamped with DateTime.Today, formatted in the current culture, every
-                            // time the list is written.
+                            // A record read earlier keeps its upload date. A new record without
+                            // one is stamped with DateTime.Today, formatted in the current culture.
                             valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.Title] + FIELD_SEPERATOR + keyValue[SettingFields.URL] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.Thumbnail] + FIELD_SEPERATOR + keyValue[SettingFields.Embed] + FIELD_SEPERATOR + DateTime.Today + FIELD_SEPERATOR +
+                                keyValue[SettingFields.Thumbnail] + FIELD_SEPERATOR + keyValue[SettingFields.Embed] + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.UploadDate) ? keyValue[SettingFields.UploadDate] : DateTime.Today.ToString()) + FIELD_SEPERATOR +
                                 keyValue[SettingFields.Isprivate] + FIELD_SEPERATOR + keyValue[SettingFields.UniqueName] + KEY_SEPERATOR);
                             break;
 
@@ -817,10 +815,10 @@ namespace SELVARIA.AS.Desktop.Common
             catch (Exception ex)
             {
                 // A record missing any key that its case reads throws KeyNotFoundException here.
-                // The whole result becomes an empty string, and SetConfigSettings stores that
-                // empty value in place of the old one unless old values are retained.
+                // The error goes on to SetConfigSettings, which then saves nothing, so the stored
+                // list is kept.
                 Error.WriteLog("AS_CN_005", ex.ToString());
-                return string.Empty;
+                throw;
             }
         }
 

@@ -180,14 +180,15 @@ namespace SELVARIA.AS.Desktop.Common
             {
                 if (part_tagspanel != null && TagsButtonOnLoad.Count > 0)
                 {
-                    foreach (TagsButton tb in TagsButtonOnLoad)
+                    foreach (TagsButton tb in TagsButtonOnLoad.ToArray())
                     {
 
-                        // Every tag whose text matches is removed from the panel. The list itself
-                        // is not changed, which keeps this loop valid while the panel changes.
+                        // Every tag whose text matches is removed from the panel and the list. The
+                        // loop runs over a copy, so it stays valid while the list changes.
                         if (tb.TagText == tag)
                         {
                             part_tagspanel.Children.Remove(tb);
+                            TagsButtonOnLoad.Remove(tb);
                         }
                     }
                 }
@@ -221,6 +222,7 @@ namespace SELVARIA.AS.Desktop.Common
                 if (part_tagspanel.Children.Count < 5)
                 {
                     part_tagspanel.Children.Add(tb);
+                    this.TagsButtonOnLoad.Add(tb);
                 }
                 else
                 {
@@ -228,9 +230,7 @@ namespace SELVARIA.AS.Desktop.Common
                         ShowErrorLabelEvent("*You can't enter more than 5 tags");
                 }
                 
-                // The list records every tag, including one the panel had no room for. CustomText
-                // reports only tags that are in the panel.
-                this.TagsButtonOnLoad.Add(tb);
+                // The list records only the tags shown, so a new template shows the same tags.
                 // Clearing Text changes the dependency property, so TextChanged is raised once per
                 // added tag.
                 this.Text = string.Empty;
@@ -265,10 +265,10 @@ namespace SELVARIA.AS.Desktop.Common
             try
             {
                 if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || // Allow: keypad numbers 
-                                 (e.Key >= Key.D0 && e.Key <= Key.D9) ||  // Allow: digits
+                                 (e.Key >= Key.D0 && e.Key <= Key.D9 && e.KeyboardDevice.Modifiers != ModifierKeys.Shift) ||  // Allow: digits, not Shift's symbols
                                  (e.Key >= Key.A && e.Key <= Key.Z) ||  // Allow: letters
                                  e.Key == Key.Space ||
-                                 e.Key == Key.OemComma || e.Key == Key.Oem1 || e.Key == Key.Tab)
+                                 ((e.Key == Key.OemComma || e.Key == Key.Oem1) && e.KeyboardDevice.Modifiers != ModifierKeys.Shift) || e.Key == Key.Tab)
                 {
                     // Keys that are not handled reach the inner TextBox and are typed.
                     e.Handled = false;

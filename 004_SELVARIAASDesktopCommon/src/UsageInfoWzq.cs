@@ -27,7 +27,7 @@ namespace SELVARIA.AS.Desktop.Common
                 postData.Append("ud=" + userId);
                 postData.Append("&infotyp=" + type);
                 postData.Append("&cv=" + intVersion);
-                postData.Append("&it=" + os_platform);
+                postData.Append("&it=" + Uri.EscapeDataString(os_platform));
                 postData.Append("&uk=" + uniqueKey);
 
                 String APIResponse = WebRequest(Method.POST, wizIQAPIUrl + "method=savewzusageinfoindb", postData);
@@ -41,11 +41,11 @@ namespace SELVARIA.AS.Desktop.Common
             try
             {
                 StringBuilder postData = new StringBuilder();
-                postData.Append("info=" + info);
-                postData.Append("&infotyp=" + type);
+                postData.Append("info=" + Uri.EscapeDataString(info));
+                postData.Append("&infotyp=" + Uri.EscapeDataString(type));
                 postData.Append("&cv=" + version);
                 postData.Append("&uk=" + uniqueKey);
-                postData.Append("&it=" + os_platform);
+                postData.Append("&it=" + Uri.EscapeDataString(os_platform));
                 string APIResponse = WebRequest(Method.POST, wizIQAPIUrl + "method=savewzinfo", postData);
 
                 System.Xml.XmlDocument xmldoc = new XmlDocument();
@@ -71,7 +71,7 @@ namespace SELVARIA.AS.Desktop.Common
                 postData.Append("cv=" + version);
                 postData.Append("&uk=" + uniqueKey);
                 postData.Append("&calt=" + callType);
-                postData.Append("&it=" + os_platform);
+                postData.Append("&it=" + Uri.EscapeDataString(os_platform));
                 string APIResponse = WebRequest(Method.POST, wizIQAPIUrl + "method=checkforalertswiziq", postData);
 
                 System.Xml.XmlDocument xmldoc = new XmlDocument();
@@ -106,6 +106,7 @@ namespace SELVARIA.AS.Desktop.Common
                     alert.DownloadLink = string.Empty;
                     alert.URL = string.Empty;
                     alert.DefaultURL = string.Empty;
+                    alert.UniqueKey = uniqueKey;
                     return alert;
                 }
             }
@@ -129,7 +130,7 @@ namespace SELVARIA.AS.Desktop.Common
                 postData.Append("cv=" + version);
                 postData.Append("&uk=" + uniqueKey);
                 postData.Append("&calt=" + callType);
-                postData.Append("&it=" + os_platform);
+                postData.Append("&it=" + Uri.EscapeDataString(os_platform));
                 string APIResponse = WebRequest(Method.POST, wizIQAPIUrl + "method=checkforupdateswiziq", postData);
                 System.Xml.XmlDocument xmldoc = new XmlDocument();
 
@@ -235,22 +236,27 @@ namespace SELVARIA.AS.Desktop.Common
         private string WebResponseGet(HttpWebRequest webRequest)
         {
             StreamReader responseReader = null;
+            WebResponse response = null;
             string responseData = string.Empty;
 
             try
             {
-                responseReader = new StreamReader(webRequest.GetResponse().GetResponseStream());
+                response = webRequest.GetResponse();
+                responseReader = new StreamReader(response.GetResponseStream());
                 responseData = responseReader.ReadToEnd();
             }
             catch (Exception ex)
             {
+                // An error status still carries a response, which the finally block releases.
+                if (ex is WebException)
+                    response = ((WebException)ex).Response;
                 DRARAREN.CustomException.Error.WriteLog("WebResponseGet", ex.ToString());
                 throw;
             }
             finally
             {
-                webRequest.GetResponse().GetResponseStream().Close();
-                responseReader.Close();
+                if (response != null)
+                    response.Close();
                 responseReader = null;
             }
             return responseData;

@@ -66,7 +66,7 @@ namespace SELVARIA.AS.Desktop.Common
                         {
                             // An empty update message falls back to an alerts query, which reuses
                             // the key the update call just returned. A null message skips this
-                            // fallback.
+                            // fallback and shows no window.
                             if (awMsgClass.Message.Length < 1)
                             {
                                 awMsgClass = usageHandler.CheckForAlertsElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), awMsgClass.UniqueKey, 2, itemToGet);
@@ -86,9 +86,10 @@ namespace SELVARIA.AS.Desktop.Common
                     if (waitWindow != null)
                     {
                         waitWindow.Close();
+                        waitWindow = null;
                     }
 
-                    if (awMsgClass.Message.Length > 0)
+                    if (!string.IsNullOrEmpty(awMsgClass.Message))
                     {
                         alertsWindow = new CheckAlerts(key, assemblyVersion);
                         alertsWindow.CurrentAlertInfo = awMsgClass;
@@ -126,6 +127,7 @@ namespace SELVARIA.AS.Desktop.Common
                 if (waitWindow != null)
                 {
                     waitWindow.Close();
+                    waitWindow = null;
                 }
                 // The exception is rethrown after cleanup, so the caller still sees the failure.
                 throw;
@@ -224,8 +226,8 @@ namespace SELVARIA.AS.Desktop.Common
         /// <param name="waitMessage">The wait message.</param>
         private void StartWait(string waitMessage)
         {
-            // The window and its cancel handler are created once, then reused with a new message
-            // on later calls.
+            // A closed window can't be shown again, so each check that waits creates its window
+            // and cancel handler anew.
             if (waitWindow == null)
             {
                 waitWindow = new WaitWindow();

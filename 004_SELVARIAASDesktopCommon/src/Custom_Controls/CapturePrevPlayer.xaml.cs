@@ -12,6 +12,7 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
     public partial class CapturePrevPlayer : System.Windows.Controls.UserControl
     {
         DispatcherTimer videoTimer;
+        bool isTimerTick = false;
         string renderFile = string.Empty;
         /// <summary>
         /// The path is only stored here. The media source is set on the first Play click.
@@ -29,9 +30,10 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
 
         private void sliderSeek_ValueChanged_1(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            // Each timer tick moves the slider, which runs this handler and writes the same
-            // position back to the player.
-            PreviewMedia.Position = TimeSpan.FromSeconds(sliderSeek.Value);
+            // A timer tick moves the slider to where the player already is, so only a move by the
+            // user seeks.
+            if (!isTimerTick)
+                PreviewMedia.Position = TimeSpan.FromSeconds(sliderSeek.Value);
         }
 
         private void PreviewMedia_MediaOpened_1(object sender, RoutedEventArgs e)
@@ -50,7 +52,16 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
 
         private void videoTimer_Tick(object sender, EventArgs e)
         {
+            isTimerTick = true;
             sliderSeek.Value = PreviewMedia.Position.TotalSeconds;
+            isTimerTick = false;
+        }
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            // The media is closed when the player leaves its window, so the timer ends with it.
+            if (videoTimer != null)
+                videoTimer.Stop();
         }
 
         private void btnPlay_Click_1(object sender, RoutedEventArgs e)
@@ -81,7 +92,7 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
         void PreviewMedia_MediaFailed(object sender, ExceptionRoutedEventArgs e)
         {
             // Failures are only logged. The sliders stay visible and Play stays disabled.
-            Error.WriteLog("PreviewMedia_MediaFailed", e.ToString());
+            Error.WriteLog("PreviewMedia_MediaFailed", e.ErrorException.ToString());
 
         }
 

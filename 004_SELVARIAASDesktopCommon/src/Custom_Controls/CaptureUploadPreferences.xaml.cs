@@ -71,13 +71,14 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Config categories are appended to the items the constructor or SetCategories may
-            // already have added.
+            // Config categories that the combo box lacks are appended to the items the
+            // constructor, SetCategories or an earlier load may already have added.
             Config config = new Config();
             string categories = config.GetConfigSettings(ConfigKeyNames.Categories);
             foreach (string category in categories.Split(','))
             {
-                CategoryComboBox.Items.Add(category);
+                if (!CategoryComboBox.Items.Contains(category))
+                    CategoryComboBox.Items.Add(category);
             }
             // The first "Education" entry is selected. If there is none, SelectedIndex becomes -1
             // and nothing is selected.

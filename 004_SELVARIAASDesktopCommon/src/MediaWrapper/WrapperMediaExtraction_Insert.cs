@@ -209,7 +209,7 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
 
 
         /// <summary>
-        /// Every failure here is swallowed, including a null assObj, a missing type, or an
+        /// Every failure here is logged, including a null assObj, a missing type, or an
         /// AmbiguousMatchException from an overloaded name. The caller then sees returnValue false
         /// and returnString null.
         /// </summary>
@@ -270,9 +270,9 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
                         break;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Error.WriteLog("MediaWrapper.InvokeMediaInfoMethods", ex.ToString());
             }
 
             return retVariables;
@@ -459,8 +459,9 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
             try
             {
                 // Subscribers have to be attached before InsertCollection runs. With none, the
-                // field is null, the call throws, and the update is only logged.
-                this.InsertStatusEvent_(webURLForFile, statusMessage, inProgress, isImage);
+                // update goes nowhere.
+                if (this.InsertStatusEvent_ != null)
+                    this.InsertStatusEvent_(webURLForFile, statusMessage, inProgress, isImage);
             }
             catch (Exception ex)
             {
@@ -476,7 +477,7 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
                 // passed on to subscribers.
                 if (errorCode.Contains("Insert Aborted"))
                     this.Status = InsertStatusEnum.Cancelled;
-                else
+                else if (this.InsertErrorEvent_ != null)
                     this.InsertErrorEvent_(errorCode, errorMessageAddOn, errorMessage, messageMode);
             }
             catch (Exception ex)
@@ -489,7 +490,8 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
         {
             try
             {
-                InsertCompleteEvent_();
+                if (InsertCompleteEvent_ != null)
+                    InsertCompleteEvent_();
             }
             catch (Exception ex)
             {
