@@ -96,9 +96,8 @@ namespace garnoRen
         /// <returns></returns>
         public System.Data.DataSet GenerateContactsGrid(Int64 userId)
         {
-            // The loader is shown and the list hidden while contacts load. Both are restored only
-            // when at least one row comes back, so an empty or null result leaves the loader
-            // visible.
+            // The loader is shown and the list hidden while contacts load. Both are restored once
+            // the load returns, whatever it returns.
             AdvanceSearchLoader.Visibility = Visibility.Visible;
             ContactListGrid.Visibility = Visibility.Collapsed;
             ProcessUpload obj = new ProcessUpload();
@@ -111,14 +110,14 @@ namespace garnoRen
                     dt = new DataSet();
                     dt.Tables.Add(dataTable);
                     ManageUI();
-                    AdvanceSearchLoader.Visibility = Visibility.Collapsed;
-                    ContactListGrid.Visibility = Visibility.Visible;
                 }
             }
             else
             {
                 totalCount = 0;
             }
+            AdvanceSearchLoader.Visibility = Visibility.Collapsed;
+            ContactListGrid.Visibility = Visibility.Visible;
 
             // This can be null when no contacts have ever loaded, or the previously built set when
             // the current call returned no rows.
@@ -146,7 +145,7 @@ namespace garnoRen
                 ContactDetail cd = new ContactDetail();
                 cd.IsChecked = false;
                 cd.ContactName =dr["contactname"].ToString();
-                cd.ContactEmail =dr["contactname"].ToString() ;
+                cd.ContactEmail =dr["email"].ToString() ;
                 // The collection is fetched here as well, in case Loaded has not run yet when
                 // contacts are populated.
                 if (contactList == null)
@@ -211,15 +210,16 @@ namespace garnoRen
                 string ContactEmail = ((System.Windows.Controls.CheckBox)sender).Tag.ToString().Trim();
                 ListBoxItem li = ListBoxControl.ItemContainerGenerator.ContainerFromItem(((System.Windows.Controls.CheckBox)sender).DataContext) as ListBoxItem;
                 li.IsSelected = false;
-                if (finalList.Contains(ContactEmail))
+                if (("," + finalList + ",").Contains("," + ContactEmail + ","))
                 {
 
-                    // The entry is removed together with one adjoining comma. For "a,b,c",
+                    // The whole entry is removed together with one adjoining comma. For "a,b,c",
                     // removing "b" (index 2, length 1) deletes 2 characters from index 1, giving
                     // "a,c". Removing "a" from "a,b" deletes 2 characters from index 0, giving
-                    // "b". A single entry is removed with no comma.
+                    // "b". A single entry is removed with no comma. The commas around the search
+                    // keep "b" from matching inside "ab".
                     var dLen = ContactEmail.Length;
-                    var dStrIndex = finalList.IndexOf(ContactEmail);
+                    var dStrIndex = ("," + finalList + ",").IndexOf("," + ContactEmail + ",");
                     var dSplit = finalList.Split(',');
                     var dlenSplit = dSplit.Length;
 

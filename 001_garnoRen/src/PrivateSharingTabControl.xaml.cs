@@ -405,9 +405,8 @@ namespace garnoRen
                         }
 
                         // The call is synchronous and blocks the UI thread until the service
-                        // answers. A false result leaves the button on "Saving..." and disabled
-                        // from further saves until a text, checkbox or scroll change resets it to
-                        // "Save Changes".
+                        // answers. A false result puts the button back to "Save Changes" and says
+                        // that the passcode was not saved.
                         savepasscode = objSample.SavePasscode(enteredPasscode, pid, days, hours, 1);
                         // This stores the trimmed box text even when the save fails.
                         PassCodeValue = EnterPasscodeText.Text.Trim();
@@ -421,11 +420,17 @@ namespace garnoRen
                             SendPassCodeInEmail.Visibility = System.Windows.Visibility.Visible;
                             SendPassChkBox.IsChecked = true;
                         }
+                        else
+                        {
+                            btn_SaveChanges.Content = "Save Changes";
+                            PasscodeValidation.Visibility = System.Windows.Visibility.Visible;
+                            PasscodeValidation.Content = "*The passcode could not be saved. Please try again.";
+                        }
                     }
 
                     // This writes the trimmed passcode back into the box, which raises TextChanged
-                    // and resets the button to "Save Changes". The exceptions are the "Saved" case
-                    // and a failed save, which both return to the button state set above.
+                    // and resets the button to "Save Changes". The "Saved" case and a failed save
+                    // keep the button state set above.
                     EnterPasscodeText.Text = enteredPasscode;
                 }
                 else
@@ -508,8 +513,8 @@ namespace garnoRen
                     }
                     else if (e.VerticalChange < 0)
                     {
-                        // From index 0 this steps down to -1, which clears the selection.
-                        if (hrsBox.SelectedIndex >= 0)
+                        // Index 0 is the top of the list, so the selection stays there.
+                        if (hrsBox.SelectedIndex > 0)
                             hrsBox.SelectedIndex -= 1;
                     }
                     btn_SaveChanges.Content = "Save Changes";
@@ -547,12 +552,17 @@ namespace garnoRen
                                 //Remove the 0 hour entry when the day at index 30 is selected
                                 int zeroHourIndex = hrsBox.Items.IndexOf("0");
                                 hrsBox.Items.RemoveAt(zeroHourIndex);
+                                // Removing the selected "0" hour clears the selection, so the
+                                // last hour left is selected.
+                                if (hrsBox.SelectedIndex < 0)
+                                    hrsBox.SelectedIndex = hrsBox.Items.Count - 1;
                             }
                         }
                     }
                     else if (e.VerticalChange < 0)
                     {
-                        if (daysBox.SelectedIndex >= 0)
+                        // Index 0 is the top of the list, so the selection stays there.
+                        if (daysBox.SelectedIndex > 0)
                         {
                             daysBox.SelectedIndex -= 1;
 

@@ -88,7 +88,7 @@ namespace garnoRen
                 UploadingText.Text = "Loading your contacts. Please wait…";
                 
                 // "addcontacts" is the command name the subscriber receives. The wait bar is
-                // collapsed only after this call returns.
+                // collapsed once this call returns, or in the catch when it fails.
                 AddContactShareControl_btnClickEvent("addcontacts");//Invoke Event
                 ContactsWaitBar.Visibility = Visibility.Collapsed;
             }
@@ -101,8 +101,8 @@ namespace garnoRen
                 {
                     //User's system does not have internet connection
                     DRARAREN.CustomException.Error.Show("AS_AD_009", crashErrror.ToString(), DRARAREN.CustomException.Error.MessageMode.LogOnly);
-                    ContactsWaitBar.Visibility = Visibility.Collapsed;
                 }
+                ContactsWaitBar.Visibility = Visibility.Collapsed;
                 DRARAREN.CustomException.Error.WriteLog("your contact list button clicked", crashErrror.ToString());
             }
         }        
@@ -324,6 +324,7 @@ namespace garnoRen
                                 CourseType = 0
                             });
                             CmbSelectCourse.IsEditable = false;
+                            CmbSelectCourse.IsEnabled = true;
                             BrushConverter brushConverter = new BrushConverter();
                             LblPostCourses.Foreground = (Brush)brushConverter.ConvertFrom("#333");
                             CmbSelectCourse.ItemsSource = coursesList;
@@ -442,6 +443,7 @@ namespace garnoRen
                                 CmbSelectSection.Visibility = System.Windows.Visibility.Collapsed;
                                 CmbSelectDay.Visibility = System.Windows.Visibility.Collapsed;
                                 NoWeekAdded.Visibility = System.Windows.Visibility.Visible;
+                                AddContactShareControl_btnClickEvent("text empty");
                             }
 
                             DRARAREN.CustomException.Error.WriteLog("Sync courses sucessfuly binded : courseid", Convert.ToString(((Courses)(CmbSelectCourse.SelectedItem)).CourseId));
@@ -482,6 +484,7 @@ namespace garnoRen
                                 CmbSelectWeek.Visibility = System.Windows.Visibility.Collapsed;
                                 CmbSelectDay.Visibility = System.Windows.Visibility.Collapsed;
                                 NoSectionAdded.Visibility = System.Windows.Visibility.Visible;
+                                AddContactShareControl_btnClickEvent("text empty");
 
                             }
                             DRARAREN.CustomException.Error.WriteLog("ASync courses sucessfuly binded : courseid", Convert.ToString(((Courses)(CmbSelectCourse.SelectedItem)).CourseId));
@@ -510,8 +513,9 @@ namespace garnoRen
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DRARAREN.CustomException.Error.WriteLog("CmbSelectCourse_SelectionChanged", ex.ToString());
             }
         }
         /// <summary>

@@ -104,7 +104,7 @@ namespace garnoRen
 
         /// <summary>
         /// Opens the contact picker on an "addcontact" button and relays the recipients field's
-        /// empty and changed states to the host. Any exception here is swallowed, so the panel may
+        /// empty and changed states to the host. Any exception here is logged, and the panel may
         /// be left part way through a switch.
         /// </summary>
         void privateSharingTabControl_ShareControl_ChangeEvent(string clicked_Button, short isPrivate)
@@ -204,8 +204,9 @@ namespace garnoRen
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DRARAREN.CustomException.Error.WriteLog("ShareCapturedVideo ShareControl_ChangeEvent", ex.ToString());
             }
         }
 

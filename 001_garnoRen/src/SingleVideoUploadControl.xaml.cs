@@ -351,20 +351,22 @@ namespace garnoRen
         }
 
         /// <summary>
-        /// Commas reach the text only by means other than typing, since PreviewKeyDown consumes the
-        /// comma key. Text of length 2 or 3 that holds a comma is cleared as too short.
+        /// Commas and semicolons reach the text by a paste or on an empty box. PreviewKeyDown
+        /// swallows every key while the text holds one, so the text is always emptied here: a
+        /// lone separator or text of length 2 or 3 is cleared as too short, a numeric tag is
+        /// refused, and any other text up to the last separator is added as a tag.
         /// </summary>
         private void OnTextChanged(object sender, RoutedEventArgs e)
         {
             CustomTextBox tb = sender as CustomTextBox;
-            if (tb.Text.Contains(","))
+            if (tb.Text.Contains(",") || tb.Text.Contains(";"))
             {
-                if (tb.Text == "," && tb.Text == String.Empty)
+                if (tb.Text == "," || tb.Text == ";")
                 {
                     tb.Text = String.Empty;
                 }
-                if (tb.Text.Length < 4 && tb.Text.Length>1)
-                if (tb.Text.Contains(","))
+                if (tb.Text.Length > 1)
+                if (tb.Text.Contains(",") || tb.Text.Contains(";"))
                 {
                     if (tb.Text.Length < 4)
                     {
@@ -376,13 +378,13 @@ namespace garnoRen
                         double tagNumber;
                         if (Double.TryParse(tb.Text.Trim(), out tagNumber) == true)
                         {
+                            tb.Text = String.Empty;
                             TagLimitLabelAnimation("Numeric tags are not allowed", TagLimitLabel);
                         }
                         else
                         {
                             Regex rgx = new Regex("\\W+");
-                            tb.Text = rgx.Replace(tb.Text, " ");
-                            TagsTextBox.AddChild(tb.Text.Substring(0, tb.Text.LastIndexOf(",")));
+                            TagsTextBox.AddChild(rgx.Replace(tb.Text.Substring(0, tb.Text.LastIndexOfAny(new char[] { ',', ';' })), " "));
                         }
 
                     }

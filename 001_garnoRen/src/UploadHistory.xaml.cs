@@ -229,8 +229,10 @@ namespace garnoRen
                 // GetAccounts also sets defaultAccountName, which the Loaded handler later passes
                 // to FillHistory.
                 accounts = objConfig.GetAccounts(out defaultAccountName);
-                if (accounts != null)
+                if (accounts != null && accounts.Count > 0)
                 {
+                    // The shared window may be shown again, so its picker is filled anew.
+                    UserNameComboBox.Items.Clear();
                     foreach (Dictionary<SettingFields, string> dict in accounts)
                     {
                        // Guest accounts are left out of the picker, but a guest can still be the
@@ -257,9 +259,9 @@ namespace garnoRen
                     }
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Error.WriteLog("GetUserNameList", ex.ToString());
             }
         }
 

@@ -32,12 +32,12 @@ namespace garnoRen
          }
 
         /// <summary>
-        /// Callers must subscribe to VideoCaptureClosed before this window closes; with no
-        /// subscriber the event is null and raising it throws.
+        /// Tells a VideoCaptureClosed subscriber, if there is one, that this window closes.
         /// </summary>
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            VideoCaptureClosed();
+            if (VideoCaptureClosed != null)
+                VideoCaptureClosed();
         }
 
         private void Window_KeyUp(object sender, KeyEventArgs e)

@@ -24,6 +24,7 @@ namespace garnoRen
         {
             // Creates a second WaitWindow on its own STA thread, so it stays responsive while the
             // caller's thread is blocked.
+            ManualResetEvent popupShown = new ManualResetEvent(false);
             StatusThread = new Thread(() =>
             {
                 try
@@ -38,16 +39,20 @@ namespace garnoRen
                         Popup = null;
                         StatusThread = null;
                     });
+                    popupShown.Set();
                     System.Windows.Threading.Dispatcher.Run();
                 }
                 catch (Exception ex)
                 {
+                    popupShown.Set();
                     MessageBox.Show(ex.Message + "\r\n" + ex.StackTrace);
                 }
             });
             StatusThread.SetApartmentState(ApartmentState.STA);
             StatusThread.Priority = System.Threading.ThreadPriority.Normal;
             StatusThread.Start();
+            // Stop needs the popup, so Start returns once it is shown.
+            popupShown.WaitOne();
         }
 
         /// <summary>

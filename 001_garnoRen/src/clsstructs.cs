@@ -133,6 +133,8 @@ namespace garnoRen
             }
             catch (Exception)
             {
+                if (objXMLAGN != null)
+                    objXMLAGN.Close();
                 return false;
             }
         }
@@ -178,6 +180,8 @@ namespace garnoRen
             }
             catch (Exception)
             {
+                if (objXMLTrans != null)
+                    objXMLTrans.Close();
             }
         }
 

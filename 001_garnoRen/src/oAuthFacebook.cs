@@ -78,23 +78,27 @@ namespace garnoRen
         private string WebResponseGet(HttpWebRequest webRequest)
         {
             StreamReader responseReader = null;
+            WebResponse response = null;
             string responseData = string.Empty;
             try
             {
-                responseReader = new StreamReader(webRequest.GetResponse().GetResponseStream());
+                response = webRequest.GetResponse();
+                responseReader = new StreamReader(response.GetResponseStream());
                 responseData = responseReader.ReadToEnd();
             }
             catch (Exception ex)
             {
                 // Logged, then rethrown, so callers still see the WebException for error status
-                // codes.
+                // codes. Its error response is released in the finally block.
+                if (ex is WebException)
+                    response = ((WebException)ex).Response;
                 DRARAREN.CustomException.Error.WriteLog("WebResponseGet", ex.ToString());
                 throw;
             }
             finally
             {
-                webRequest.GetResponse().GetResponseStream().Close();
-                responseReader.Close();
+                if (response != null)
+                    response.Close();
                 responseReader = null;
             }
 
@@ -251,7 +255,7 @@ namespace garnoRen
         }
         public string AuthorizationLogOutUrl(string fBAccessToken, string rediectURL)
         {
-            string redirectUri = "http://facebook.com";
+            string redirectUri = rediectURL;
             string url = String.Format("{0}&skip_api_login=1&access_token={1}&confirm=1&next={2}",
                             LogOut_URL,
                             fBAccessToken,
