@@ -223,7 +223,7 @@ namespace SELVARIA.WZ.Recorder
             // Shared by all three links, which start without decoration in the markup. The sender
             // must be a Hyperlink. Hovering adds an underline and leaving removes it.
             Hyperlink oLink = sender as Hyperlink;
-            oLink.TextDecorations = System.Windows.TextDecorations.Baseline;
+            oLink.TextDecorations = System.Windows.TextDecorations.Underline;
         }
 
         /// <summary>

@@ -58,9 +58,10 @@ namespace SELVARIA.WZ.Recorder
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void customerInfoObject_Activated(object sender, System.EventArgs e)
         {
-            // Runs each time the window gains focus. The stored choice therefore replaces any
-            // selection not yet saved, and on first show it runs along with Loaded.
-            InitializeWindow();
+            // Runs each time the window gains focus, but reads the stored choice only before the
+            // window has loaded, so a selection not yet saved is kept.
+            if (!IsLoaded)
+                InitializeWindow();
         }
 
         /// <summary>

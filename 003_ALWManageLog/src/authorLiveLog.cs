@@ -79,14 +79,17 @@ namespace ALW_ManageLog
                     fs = new FileStream(m_strLogFilesPath + m_strLogFileName, System.IO.FileMode.Create);
                 }
 
-                // ASCII encoding turns every non-ASCII character into '?', so accented or
-                // non-Latin text is not kept in the file.
-                ASCIIEncoding ascii = new ASCIIEncoding();
-                byte[] fileContent = ascii.GetBytes(p_strText);
-                fs.Write(fileContent, 0, fileContent.Length);
+                // UTF-8 keeps accented and non-Latin text. The stream is closed even when the
+                // write fails.
+                using (fs)
+                {
+                    UTF8Encoding utf8 = new UTF8Encoding();
+                    byte[] fileContent = utf8.GetBytes(p_strText);
+                    fs.Write(fileContent, 0, fileContent.Length);
 
-                fs.Flush();
-                fs.Close();
+                    fs.Flush();
+                    fs.Close();
+                }
             }
             catch (System.IO.IOException ex)
             {
@@ -136,12 +139,15 @@ namespace ALW_ManageLog
                 else
                     fs = new FileStream(m_strLogFilesPath + m_strLogFileName, System.IO.FileMode.Create);
 
-                ASCIIEncoding ascii = new ASCIIEncoding();
-                byte[] fileContent = ascii.GetBytes(strExceptionLog);
-                fs.Write(fileContent, 0, fileContent.Length);
+                using (fs)
+                {
+                    UTF8Encoding utf8 = new UTF8Encoding();
+                    byte[] fileContent = utf8.GetBytes(strExceptionLog);
+                    fs.Write(fileContent, 0, fileContent.Length);
 
-                fs.Flush();
-                fs.Close();
+                    fs.Flush();
+                    fs.Close();
+                }
             }
             catch (System.IO.IOException ex)
             {
@@ -174,12 +180,15 @@ namespace ALW_ManageLog
                 else
                     fs = new FileStream(InnerLogFile, System.IO.FileMode.Create);
 
-                ASCIIEncoding ascii = new ASCIIEncoding();
-                byte[] fileContent = ascii.GetBytes(p_strError);
-                fs.Write(fileContent, 0, fileContent.Length);
+                using (fs)
+                {
+                    UTF8Encoding utf8 = new UTF8Encoding();
+                    byte[] fileContent = utf8.GetBytes(p_strError);
+                    fs.Write(fileContent, 0, fileContent.Length);
 
-                fs.Flush();
-                fs.Close();
+                    fs.Flush();
+                    fs.Close();
+                }
             }
             catch (Exception)
             { }

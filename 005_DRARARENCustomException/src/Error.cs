@@ -306,17 +306,17 @@ namespace DRARAREN.CustomException
                 Directory.CreateDirectory(mLogFilePath);
             }
 
-            // Day, month and year are joined without padding or separators. For example, 5 March
-            // 2012 gives "532012log.txt".
-            mLogFilePath = mLogFilePath + @"\" + DateTime.Now.Date.Day.ToString() + DateTime.Now.Date.Month.ToString() + DateTime.Now.Date.Year.ToString() + "log.txt";
+            // Day, month and year are joined with two-digit day and month, so no two days share a
+            // file. For example, 5 March 2012 gives "05032012log.txt".
+            mLogFilePath = mLogFilePath + @"\" + DateTime.Now.ToString("ddMMyyyy") + "log.txt";
         }
 
         private static string mLogFilePathValue;
 
         public static string LogFilePath
         {
-            get { return mLogFilePathValue; }
-            set { mLogFilePathValue = value; }
+            get { return mLogFilePath; }
+            set { mLogFilePath = value; }
         }
       
         private static string mVersion;
