@@ -66,7 +66,7 @@ namespace SELVARIA.AS.Desktop.Common
                         {
                             // An empty update message falls back to an alerts query, which reuses
                             // the key the update call just returned. A null message skips this
-                            // fallback and shows no window.
+                            // fallback and counts as no message below.
                             if (awMsgClass.Message.Length < 1)
                             {
                                 awMsgClass = usageHandler.CheckForAlertsElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), awMsgClass.UniqueKey, 2, itemToGet);
