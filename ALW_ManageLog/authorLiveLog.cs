@@ -10,7 +10,7 @@ namespace ALW_ManageLog
     /// </summary>
     public class authorLiveLog : IauthorLiveLog
     {
-        #region enumrator
+        #region enumerator
         public enum ALW_enmLogType
         {
             Html, Text
@@ -28,7 +28,7 @@ namespace ALW_ManageLog
         /// <summary>
         /// Any type other than Text selects the HTML markup.
         /// </summary>
-        public authorLiveLog(string p_strLogFilesPath, authorLiveLog.ALW_enmLogType p_enmFileType)
+        public authorLiveLog(string p_strLogFilesPath, ALW_enmLogType p_enmFileType)
         {
             if (p_enmFileType == ALW_enmLogType.Text)
             {
