@@ -231,13 +231,11 @@ namespace DRARAREN.CustomException
                 // and closing the stream does not flush the writer.
                 sw.Flush();
             }
-            catch (ThreadAbortException tae)
+            catch (ThreadAbortException)
             {
-                tae = null;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex = null;
             }
             finally   // Do this irrespective of whether an exception occurs 
             {
@@ -273,9 +271,8 @@ namespace DRARAREN.CustomException
                 }
                 return logs;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex = null;
                 return logs;
             }
             finally
@@ -310,8 +307,6 @@ namespace DRARAREN.CustomException
             // file. For example, 5 March 2012 gives "05032012log.txt".
             mLogFilePath = mLogFilePath + @"\" + DateTime.Now.ToString("ddMMyyyy") + "log.txt";
         }
-
-        private static string mLogFilePathValue;
 
         public static string LogFilePath
         {
