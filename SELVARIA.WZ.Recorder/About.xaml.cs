@@ -169,9 +169,8 @@ namespace SELVARIA.WZ.Recorder
             {
                 System.Diagnostics.Process.Start("MSInfo32.exe");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex = null;
             }
         }
 
@@ -214,11 +213,11 @@ namespace SELVARIA.WZ.Recorder
         }
 
         /// <summary>
-        /// Handles the MouseEnter event of the ShowLicenseFile control of linkbutton.
+        /// Handles the MouseEnter event of the link buttons.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.Windows.Input.MouseEventArgs"/> instance containing the event data.</param>
-        private void ShowLicenseFile_MouseEnter(object sender, MouseEventArgs e)
+        private void Link_MouseEnter(object sender, MouseEventArgs e)
         {
             // Shared by all three links, which start without decoration in the markup. The sender
             // must be a Hyperlink. Hovering adds an underline and leaving removes it.
@@ -227,11 +226,11 @@ namespace SELVARIA.WZ.Recorder
         }
 
         /// <summary>
-        /// Handles the MouseLeave event of the ShowLicenseFile control.
+        /// Handles the MouseLeave event of the link buttons.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.Windows.Input.MouseEventArgs"/> instance containing the event data.</param>
-        private void ShowLicenseFile_MouseLeave(object sender, MouseEventArgs e)
+        private void Link_MouseLeave(object sender, MouseEventArgs e)
         {
             Hyperlink oLink = sender as Hyperlink;
             oLink.TextDecorations = null;
