@@ -24,8 +24,6 @@ namespace SELVARIA.WZ.Recorder.Upload
         
         internal UsageInfoWZ usageInfoObject;
         
-        private List<string> _stopWords;
-
         private enum ShowWindowConstants : int
         {
             SW_SHOWNORMAL = 1,
@@ -62,7 +60,6 @@ namespace SELVARIA.WZ.Recorder.Upload
         {
             this.Startup += new StartupEventHandler(App_Startup);
             this.Exit += new ExitEventHandler(App_Exit);
-            _stopWords = new List<string>();
         }
 
         /// <summary>
@@ -124,7 +121,7 @@ namespace SELVARIA.WZ.Recorder.Upload
             //If Tags are sent with argument
             if (e.Args != null && e.Args.Length == 2)
             {
-                ShowWindows(e.Args[0].ToString(), e.Args[1].ToString());
+                ShowWindows(e.Args[0], e.Args[1]);
                 // A mode that opened no window has nothing left to do.
                 if (Windows.Count == 0)
                     Shutdown();
