@@ -24,105 +24,16 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
 
         #region Insert Event Handlers
 
-        /// <summary>
-        /// The handlers below raise these backing fields directly. A null field means no
-        /// subscriber.
-        /// </summary>
-        private InsertStatus InsertStatusEvent_;
-        private InsertError InsertErrorEvent_;
-        private InsertComplete InsertCompleteEvent_;
-
         public delegate void InsertStatus(string webURLForFile, string statusMessage, bool inProgress, bool isImage);
         public delegate void InsertError(string errorCode, string errorMessageAddOn, string errorMessage, Error.MessageMode messageMode);
         public delegate void InsertComplete();
 
-        public event InsertStatus InsertStatusEvent
-        {
-            add
-            {
-                // Lock-free add: Delegate.Combine builds a new list, and CompareExchange stores it
-                // only if no other thread swapped the field since it was read. Otherwise the loop
-                // retries with the newer value. The remove accessors and the other two events
-                // follow the same pattern.
-                InsertStatus InsertStatusEvent__ = this.InsertStatusEvent_;
-                InsertStatus InsertStatusEvent_2;
-                do
-                {
-                    InsertStatusEvent_2 = InsertStatusEvent__;
-                    InsertStatus value2 = (InsertStatus)Delegate.Combine(InsertStatusEvent_2, value);
-                    InsertStatusEvent__ = System.Threading.Interlocked.CompareExchange<InsertStatus>(ref this.InsertStatusEvent_, value2, InsertStatusEvent_2);
-                }
-                while (InsertStatusEvent__ != InsertStatusEvent_2);
-            }
-            remove
-            {
-                InsertStatus InsertStatusEvent__ = this.InsertStatusEvent_;
-                InsertStatus InsertStatusEvent_2;
-                do
-                {
-                    InsertStatusEvent_2 = InsertStatusEvent__;
-                    InsertStatus value2 = (InsertStatus)Delegate.Remove(InsertStatusEvent_2, value);
-                    InsertStatusEvent__ = System.Threading.Interlocked.CompareExchange<InsertStatus>(ref this.InsertStatusEvent_, value2, InsertStatusEvent_2);
-                }
-                while (InsertStatusEvent__ != InsertStatusEvent_2);
-            }
-        }
-
-        public event InsertError InsertErrorEvent
-        {
-            add
-            {
-                InsertError InsertErrorEvent__ = this.InsertErrorEvent_;
-                InsertError InsertErrorEvent_2;
-                do
-                {
-                    InsertErrorEvent_2 = InsertErrorEvent__;
-                    InsertError value2 = (InsertError)Delegate.Combine(InsertErrorEvent_2, value);
-                    InsertErrorEvent__ = System.Threading.Interlocked.CompareExchange<InsertError>(ref this.InsertErrorEvent_, value2, InsertErrorEvent_2);
-                }
-                while (InsertErrorEvent__ != InsertErrorEvent_2);
-            }
-            remove
-            {
-                InsertError InsertErrorEvent__ = this.InsertErrorEvent_;
-                InsertError InsertErrorEvent_2;
-                do
-                {
-                    InsertErrorEvent_2 = InsertErrorEvent__;
-                    InsertError value2 = (InsertError)Delegate.Remove(InsertErrorEvent_2, value);
-                    InsertErrorEvent__ = System.Threading.Interlocked.CompareExchange<InsertError>(ref this.InsertErrorEvent_, value2, InsertErrorEvent_2);
-                }
-                while (InsertErrorEvent__ != InsertErrorEvent_2);
-            }
-        }
-
-        public event InsertComplete InsertCompleteEvent
-        {
-            add
-            {
-                InsertComplete InsertCompleteEvent__ = this.InsertCompleteEvent_;
-                InsertComplete InsertCompleteEvent_2;
-                do
-                {
-                    InsertCompleteEvent_2 = InsertCompleteEvent__;
-                    InsertComplete value2 = (InsertComplete)Delegate.Combine(InsertCompleteEvent_2, value);
-                    InsertCompleteEvent__ = System.Threading.Interlocked.CompareExchange<InsertComplete>(ref this.InsertCompleteEvent_, value2, InsertCompleteEvent_2);
-                }
-                while (InsertCompleteEvent__ != InsertCompleteEvent_2);
-            }
-            remove
-            {
-                InsertComplete InsertCompleteEvent__ = this.InsertCompleteEvent_;
-                InsertComplete InsertCompleteEvent_2;
-                do
-                {
-                    InsertCompleteEvent_2 = InsertCompleteEvent__;
-                    InsertComplete value2 = (InsertComplete)Delegate.Remove(InsertCompleteEvent_2, value);
-                    InsertCompleteEvent__ = System.Threading.Interlocked.CompareExchange<InsertComplete>(ref this.InsertCompleteEvent_, value2, InsertCompleteEvent_2);
-                }
-                while (InsertCompleteEvent__ != InsertCompleteEvent_2);
-            }
-        }
+        /// <summary>
+        /// The handlers below raise these events directly. A null event means no subscriber.
+        /// </summary>
+        public event InsertStatus InsertStatusEvent;
+        public event InsertError InsertErrorEvent;
+        public event InsertComplete InsertCompleteEvent;
 
         #endregion
 
@@ -157,7 +68,7 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
         #region Variables
 
         //MediaInfo
-        Assembly assObj=null;
+        Assembly mediaAssembly=null;
         public int appVersion;
 
         public Error.MessageMode ErrorMode;
@@ -182,13 +93,13 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
         #region Public Functions
 
         /// <summary>
-        /// Must run before any Invoke method; until then assObj is null.
+        /// Must run before any Invoke method; until then mediaAssembly is null.
         /// </summary>
         public void InitializeDetails()
         {
             try
             {
-                ProxyDomain DM = new ProxyDomain();
+                ProxyDomain proxyDomain = new ProxyDomain();
                 string CurrentUrl = Assembly.GetExecutingAssembly().GetName().CodeBase;
                 CurrentUrl = System.IO.Path.GetDirectoryName(CurrentUrl);
                 // Drops the leading characters up to and including the first ":\". Start and
@@ -197,9 +108,9 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
                 // later match makes Substring throw.
                 CurrentUrl = CurrentUrl.Substring(CurrentUrl.IndexOf(":\\") + 2, CurrentUrl.Length - 6);
                 if (!(Config.App_Version < OFFICE_VERSION))
-                    assObj = DM.GetAssembly(CurrentUrl + @"\aSDMediaExtractionAndPPTInsertion.dll");
+                    mediaAssembly = proxyDomain.GetAssembly(CurrentUrl + @"\aSDMediaExtractionAndPPTInsertion.dll");
                 else
-                    assObj = DM.GetAssembly(CurrentUrl + @"\Office14\aSDMediaExtractionAndPPTInsertion.dll");
+                    mediaAssembly = proxyDomain.GetAssembly(CurrentUrl + @"\Office14\aSDMediaExtractionAndPPTInsertion.dll");
             }
             catch (Exception ex)
             {
@@ -209,7 +120,7 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
 
 
         /// <summary>
-        /// Every failure here is logged, including a null assObj, a missing type, or an
+        /// Every failure here is logged, including a null mediaAssembly, a missing type, or an
         /// AmbiguousMatchException from an overloaded name. The caller then sees returnValue false
         /// and returnString null.
         /// </summary>
@@ -218,7 +129,7 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
             ReturnVariables retVariables = new ReturnVariables();
             try
             {
-                Type type = assObj.GetType("aSDMediaExtractionAndPPTInsertion.MediaInfo");
+                Type type = mediaAssembly.GetType("aSDMediaExtractionAndPPTInsertion.MediaInfo");
                 MethodInfo mi = null;
                 ParameterInfo[] methodParams = null;
                 object[] args = null;
@@ -280,13 +191,13 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
 
         //        Call certain functions from aSDMediaExtractionAndPPTInsertion.dll
 
-        public ReturnVariables InvokeInserClassMethods(string method)
+        public ReturnVariables InvokeInsertClassMethods(string method)
         {
-            // Unlike the other Invoke methods, nothing here is wrapped in a try, so a null assObj
+            // Unlike the other Invoke methods, nothing here is wrapped in a try, so a null mediaAssembly
             // or a missing type throws to the caller. Library failures are copied into Status and
             // the Error fields rather than rethrown, except for AddYouTubeVideo.
             ReturnVariables retVariables = new ReturnVariables();
-            Type type = assObj.GetType("aSDMediaExtractionAndPPTInsertion.InsertClass");
+            Type type = mediaAssembly.GetType("aSDMediaExtractionAndPPTInsertion.InsertClass");
             MethodInfo mi = null;
             ParameterInfo[] methodParams = null;
             object[] args = null;
@@ -460,8 +371,8 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
             {
                 // Subscribers have to be attached before InsertCollection runs. With none, the
                 // update goes nowhere.
-                if (this.InsertStatusEvent_ != null)
-                    this.InsertStatusEvent_(webURLForFile, statusMessage, inProgress, isImage);
+                if (this.InsertStatusEvent != null)
+                    this.InsertStatusEvent(webURLForFile, statusMessage, inProgress, isImage);
             }
             catch (Exception ex)
             {
@@ -477,8 +388,8 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
                 // passed on to subscribers.
                 if (errorCode.Contains("Insert Aborted"))
                     this.Status = InsertStatusEnum.Cancelled;
-                else if (this.InsertErrorEvent_ != null)
-                    this.InsertErrorEvent_(errorCode, errorMessageAddOn, errorMessage, messageMode);
+                else if (this.InsertErrorEvent != null)
+                    this.InsertErrorEvent(errorCode, errorMessageAddOn, errorMessage, messageMode);
             }
             catch (Exception ex)
             {
@@ -490,8 +401,8 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
         {
             try
             {
-                if (InsertCompleteEvent_ != null)
-                    InsertCompleteEvent_();
+                if (InsertCompleteEvent != null)
+                    InsertCompleteEvent();
             }
             catch (Exception ex)
             {
@@ -520,7 +431,7 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
             ReturnVariables retVariables = new ReturnVariables();
             try
             {
-                Type type = assObj.GetType("aSDMediaExtractionAndPPTInsertion.ThumbnailCreator");
+                Type type = mediaAssembly.GetType("aSDMediaExtractionAndPPTInsertion.ThumbnailCreator");
                 MethodInfo mi = null;
                 ParameterInfo[] methodParams = null;
                 object[] args = null;
