@@ -63,8 +63,8 @@ namespace SELVARIA.AS.Desktop.Common
 
                 }
 
-                char[] spearator = { ',', ';' };
-                string[] emailStrArr = emailList.Split(spearator);
+                char[] separator = { ',', ';' };
+                string[] emailStrArr = emailList.Split(separator);
                 for (int i = 0; i < emailStrArr.Length; i++)
                     emailStrArr[i] = emailStrArr[i].Trim();
                 emailStrArr = emailStrArr.Distinct().ToArray();
@@ -97,9 +97,8 @@ namespace SELVARIA.AS.Desktop.Common
         public string RemoveUsername(string emailList)
         {
 
-            string strEmailList = emailList.ToString();
-            char[] spearator = { ',' };
-            string[] emailStrArr = strEmailList.Split(spearator);
+            char[] separator = { ',' };
+            string[] emailStrArr = emailList.Split(separator);
 
             // dt is also overwritten by isValidUserName, so the cached list is whichever one was
             // fetched last.
@@ -139,8 +138,8 @@ namespace SELVARIA.AS.Desktop.Common
         /// </summary>
         public bool checkEmailValidation(string finalEmailList, long PresentationId)
         {
-            char[] spearator = { ',', ';' };
-            string[] emailStrArr = finalEmailList.Split(spearator, System.StringSplitOptions.RemoveEmptyEntries);
+            char[] separator = { ',', ';' };
+            string[] emailStrArr = finalEmailList.Split(separator, System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < emailStrArr.Length; i++)
             {
                 if (!isValidEmail(emailStrArr[i]))
@@ -197,8 +196,8 @@ namespace SELVARIA.AS.Desktop.Common
         /// </summary>
         public bool checkEmailValidation(string finalEmailList)
         {
-            char[] spearator = { ',', ';' };
-            string[] emailStrArr = finalEmailList.Split(spearator, System.StringSplitOptions.RemoveEmptyEntries);
+            char[] separator = { ',', ';' };
+            string[] emailStrArr = finalEmailList.Split(separator, System.StringSplitOptions.RemoveEmptyEntries);
             bool isValid = true;
             for (int i = 0; i < emailStrArr.Length; i++)
             {

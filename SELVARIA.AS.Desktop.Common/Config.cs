@@ -222,7 +222,7 @@ namespace SELVARIA.AS.Desktop.Common
                 // A "--" written after the ID by the list overload is dropped.
                 if (defaultUserId != null && defaultUserId.Length > 0)
                 {
-                    defaultAccountName = defaultUserId.Split(new string[] { KEY_SEPERATOR }, StringSplitOptions.None)[0];
+                    defaultAccountName = defaultUserId.Split(new string[] { KEY_SEPARATOR }, StringSplitOptions.None)[0];
                 }
                 else
                 {
@@ -464,8 +464,8 @@ namespace SELVARIA.AS.Desktop.Common
                 // Records are split on "--" with empty entries dropped. The trailing "--" that
                 // each list writer appends therefore leaves no empty record, and an empty stored
                 // value gives an empty list rather than null.
-                string[] infoArray = storedValues.Split(new string[] { KEY_SEPERATOR }, StringSplitOptions.RemoveEmptyEntries);
-                string[] detailsArray = new string[] { FIELD_SEPERATOR };
+                string[] infoArray = storedValues.Split(new string[] { KEY_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries);
+                string[] detailsArray = new string[] { FIELD_SEPARATOR };
                 list = new List<Dictionary<SettingFields, string>>();
 
                 foreach (string s in infoArray)
@@ -708,33 +708,33 @@ namespace SELVARIA.AS.Desktop.Common
                     switch (keyName)
                     {
                         case ConfigKeyNames.DefaultAccount:
-                            valueString.Append(keyValue[SettingFields.UserID] + KEY_SEPERATOR);
+                            valueString.Append(keyValue[SettingFields.UserID] + KEY_SEPARATOR);
                             break;
 
                         case ConfigKeyNames.Accounts:
                             // The time zone is written only when the dictionary has it, matching
                             // the optional read in CreateList.
                             if (keyValue.ContainsKey(SettingFields.TimeZoneId))
-                                valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.MailID] + FIELD_SEPERATOR + keyValue[SettingFields.Password] +
-                                    FIELD_SEPERATOR + keyValue[SettingFields.FirstName] + FIELD_SEPERATOR + keyValue[SettingFields.UserType] + FIELD_SEPERATOR + keyValue[SettingFields.TimeZoneId] + KEY_SEPERATOR);
+                                valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPARATOR + keyValue[SettingFields.MailID] + FIELD_SEPARATOR + keyValue[SettingFields.Password] +
+                                    FIELD_SEPARATOR + keyValue[SettingFields.FirstName] + FIELD_SEPARATOR + keyValue[SettingFields.UserType] + FIELD_SEPARATOR + keyValue[SettingFields.TimeZoneId] + KEY_SEPARATOR);
                             else
-                                valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.MailID] + FIELD_SEPERATOR + keyValue[SettingFields.Password] +
-                                   FIELD_SEPERATOR + keyValue[SettingFields.FirstName] + FIELD_SEPERATOR + keyValue[SettingFields.UserType] + KEY_SEPERATOR);
+                                valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPARATOR + keyValue[SettingFields.MailID] + FIELD_SEPARATOR + keyValue[SettingFields.Password] +
+                                   FIELD_SEPARATOR + keyValue[SettingFields.FirstName] + FIELD_SEPARATOR + keyValue[SettingFields.UserType] + KEY_SEPARATOR);
                             break;
 
                         case ConfigKeyNames.Uploads:
                             // A record read earlier keeps its upload date. A new record without
                             // one is stamped with DateTime.Today, formatted in the current culture.
-                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.Title] + FIELD_SEPERATOR + keyValue[SettingFields.URL] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.Thumbnail] + FIELD_SEPERATOR + keyValue[SettingFields.Embed] + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.UploadDate) ? keyValue[SettingFields.UploadDate] : DateTime.Today.ToString()) + FIELD_SEPERATOR +
-                                keyValue[SettingFields.Isprivate] + FIELD_SEPERATOR + keyValue[SettingFields.UniqueName] + KEY_SEPERATOR);
+                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPARATOR + keyValue[SettingFields.Title] + FIELD_SEPARATOR + keyValue[SettingFields.URL] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.Thumbnail] + FIELD_SEPARATOR + keyValue[SettingFields.Embed] + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.UploadDate) ? keyValue[SettingFields.UploadDate] : DateTime.Today.ToString()) + FIELD_SEPARATOR +
+                                keyValue[SettingFields.Isprivate] + FIELD_SEPARATOR + keyValue[SettingFields.UniqueName] + KEY_SEPARATOR);
                             break;
 
                         case ConfigKeyNames.YTSearchOptions:
                             // Single-record options get no "--" terminator. A second record, or a
                             // retained old value, would run the fields together: "a**b" followed
                             // by "c**d" gives "a**bc**d".
-                            valueString.Append((keyValue.ContainsKey(SettingFields.Time) ? keyValue[SettingFields.Time] : string.Empty) + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.OrderBy) ? keyValue[SettingFields.OrderBy] : string.Empty));
+                            valueString.Append((keyValue.ContainsKey(SettingFields.Time) ? keyValue[SettingFields.Time] : string.Empty) + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.OrderBy) ? keyValue[SettingFields.OrderBy] : string.Empty));
                             break;
 
                         case ConfigKeyNames.VimeoSearchOptions:
@@ -742,13 +742,13 @@ namespace SELVARIA.AS.Desktop.Common
                             break;
 
                         case ConfigKeyNames.BingSearchOptions:
-                            valueString.Append((keyValue.ContainsKey(SettingFields.Size) ? keyValue[SettingFields.Size] : string.Empty) + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.Aspect) ? keyValue[SettingFields.Aspect] : string.Empty)
-                                + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.Color) ? keyValue[SettingFields.Color] : string.Empty) + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.Face) ? keyValue[SettingFields.Face] : string.Empty));
+                            valueString.Append((keyValue.ContainsKey(SettingFields.Size) ? keyValue[SettingFields.Size] : string.Empty) + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.Aspect) ? keyValue[SettingFields.Aspect] : string.Empty)
+                                + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.Color) ? keyValue[SettingFields.Color] : string.Empty) + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.Face) ? keyValue[SettingFields.Face] : string.Empty));
                             break;
 
                         case ConfigKeyNames.FlickRSearchOptions:
-                            valueString.Append((keyValue.ContainsKey(SettingFields.Size) ? keyValue[SettingFields.Size] : string.Empty) + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.Color) ? keyValue[SettingFields.Color] : string.Empty)
-                                + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.FlickRLicense) ? keyValue[SettingFields.FlickRLicense] : string.Empty) + FIELD_SEPERATOR + (keyValue.ContainsKey(SettingFields.FlickRType) ? keyValue[SettingFields.FlickRType] : string.Empty));
+                            valueString.Append((keyValue.ContainsKey(SettingFields.Size) ? keyValue[SettingFields.Size] : string.Empty) + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.Color) ? keyValue[SettingFields.Color] : string.Empty)
+                                + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.FlickRLicense) ? keyValue[SettingFields.FlickRLicense] : string.Empty) + FIELD_SEPARATOR + (keyValue.ContainsKey(SettingFields.FlickRType) ? keyValue[SettingFields.FlickRType] : string.Empty));
                             break;
 
                         case ConfigKeyNames.AudioDeviceName:
@@ -760,36 +760,36 @@ namespace SELVARIA.AS.Desktop.Common
                         case ConfigKeyNames.MediaUploadDetails:
                             // All seven fields are always written, so every key must be present,
                             // even though CreateList accepts three to seven fields.
-                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.AudioDeviceName] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.IsAutoUpload] + FIELD_SEPERATOR + keyValue[SettingFields.VideoDeviceName] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.CapturePosition] + FIELD_SEPERATOR + keyValue[SettingFields.VideoPrivacyType] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.IsDownloadAllowed] + KEY_SEPERATOR);
+                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPARATOR + keyValue[SettingFields.AudioDeviceName] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.IsAutoUpload] + FIELD_SEPARATOR + keyValue[SettingFields.VideoDeviceName] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.CapturePosition] + FIELD_SEPARATOR + keyValue[SettingFields.VideoPrivacyType] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.IsDownloadAllowed] + KEY_SEPARATOR);
                             break;
 
                         case ConfigKeyNames.CapturePrjDetails:
                             //**Used while storing a lesson with local (Ab) user and normal user only. This should never be used while storing uploaded lession details**.
 
-                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.VideoTitle] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.VideoDuration] + FIELD_SEPERATOR + keyValue[SettingFields.FinalVideoPath] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.VideoFolderName] + FIELD_SEPERATOR + keyValue[SettingFields.UploadedStatus] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.PresentationID] + FIELD_SEPERATOR + keyValue[SettingFields.VideoUploadDate] + KEY_SEPERATOR);
+                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPARATOR + keyValue[SettingFields.VideoTitle] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.VideoDuration] + FIELD_SEPARATOR + keyValue[SettingFields.FinalVideoPath] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.VideoFolderName] + FIELD_SEPARATOR + keyValue[SettingFields.UploadedStatus] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.PresentationID] + FIELD_SEPARATOR + keyValue[SettingFields.VideoUploadDate] + KEY_SEPARATOR);
                             break;
 
                         case ConfigKeyNames.VideoUploadedHis:
                             // Fifteen fields in the order CreateList reads them. The first nine
                             // match TrayUploadHis.
-                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.Username] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.VideoTitle] + FIELD_SEPERATOR + keyValue[SettingFields.VideoDuration] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.VideoFolderName] + FIELD_SEPERATOR + keyValue[SettingFields.UploadedStatus] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.PresentationID] + FIELD_SEPERATOR + keyValue[SettingFields.URL] + FIELD_SEPERATOR + keyValue[SettingFields.VideoUploadDate] +
-                                FIELD_SEPERATOR + keyValue[SettingFields.TotalFileSize] + FIELD_SEPERATOR + keyValue[SettingFields.ElraNorUrl] + FIELD_SEPERATOR + keyValue[SettingFields.TransferedSize] + FIELD_SEPERATOR + keyValue[SettingFields.ZipFilePath] + FIELD_SEPERATOR + keyValue[SettingFields.MailID] + FIELD_SEPERATOR + keyValue[SettingFields.ZipFileSize] + KEY_SEPERATOR);
+                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPARATOR + keyValue[SettingFields.Username] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.VideoTitle] + FIELD_SEPARATOR + keyValue[SettingFields.VideoDuration] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.VideoFolderName] + FIELD_SEPARATOR + keyValue[SettingFields.UploadedStatus] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.PresentationID] + FIELD_SEPARATOR + keyValue[SettingFields.URL] + FIELD_SEPARATOR + keyValue[SettingFields.VideoUploadDate] +
+                                FIELD_SEPARATOR + keyValue[SettingFields.TotalFileSize] + FIELD_SEPARATOR + keyValue[SettingFields.ElraNorUrl] + FIELD_SEPARATOR + keyValue[SettingFields.TransferedSize] + FIELD_SEPARATOR + keyValue[SettingFields.ZipFilePath] + FIELD_SEPARATOR + keyValue[SettingFields.MailID] + FIELD_SEPARATOR + keyValue[SettingFields.ZipFileSize] + KEY_SEPARATOR);
                             break;
 
                         case ConfigKeyNames.TrayUploadHis:
-                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPERATOR + keyValue[SettingFields.Username] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.VideoTitle] + FIELD_SEPERATOR + keyValue[SettingFields.VideoDuration] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.VideoFolderName] + FIELD_SEPERATOR + keyValue[SettingFields.UploadedStatus] + FIELD_SEPERATOR +
-                                keyValue[SettingFields.PresentationID] + FIELD_SEPERATOR + keyValue[SettingFields.URL] + FIELD_SEPERATOR + keyValue[SettingFields.VideoUploadDate] + KEY_SEPERATOR);
+                            valueString.Append(keyValue[SettingFields.UserID] + FIELD_SEPARATOR + keyValue[SettingFields.Username] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.VideoTitle] + FIELD_SEPARATOR + keyValue[SettingFields.VideoDuration] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.VideoFolderName] + FIELD_SEPARATOR + keyValue[SettingFields.UploadedStatus] + FIELD_SEPARATOR +
+                                keyValue[SettingFields.PresentationID] + FIELD_SEPARATOR + keyValue[SettingFields.URL] + FIELD_SEPARATOR + keyValue[SettingFields.VideoUploadDate] + KEY_SEPARATOR);
                             break;
                         // These keys write nothing, so saving them stores an empty value, or
                         // leaves the old value unchanged when old values are retained.
@@ -880,8 +880,8 @@ namespace SELVARIA.AS.Desktop.Common
         /// "--" ends a record and "**" separates fields in the stored text, so no stored value may
         /// contain either.
         /// </summary>
-        private const string KEY_SEPERATOR = "--";
-        private const string FIELD_SEPERATOR = "**";
+        private const string KEY_SEPARATOR = "--";
+        private const string FIELD_SEPARATOR = "**";
         #endregion
     }
 }
