@@ -31,7 +31,7 @@ namespace SELVARIA.AS.Desktop.Common
 
         }
 
-        public void ProcessSucessfull(double value)
+        public void ProcessSuccessful(double value)
         {
             UploadProgressBarText.Visibility = System.Windows.Visibility.Visible;
             UploadProgressBar.Visibility = System.Windows.Visibility.Visible;
@@ -42,7 +42,7 @@ namespace SELVARIA.AS.Desktop.Common
         /// Swaps the progress text and bar for the error label. The log entry carries an empty
         /// message.
         /// </summary>
-        public void ProcessUnSucessfull()
+        public void ProcessUnsuccessful()
         {
             Error.WriteLog("ProcessUnSucessfull", string.Empty);
             UploadProgressBarText.Visibility = System.Windows.Visibility.Hidden;

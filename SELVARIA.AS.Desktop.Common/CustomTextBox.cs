@@ -27,7 +27,7 @@ namespace SELVARIA.AS.Desktop.Common
             typeof(RoutedEventHandler), typeof(CustomTextBox));
 
         public static readonly RoutedEvent CloseButtonClickEvent =
-            EventManager.RegisterRoutedEvent("CloseButtonCliked", RoutingStrategy.Bubble,
+            EventManager.RegisterRoutedEvent("CloseButtonClicked", RoutingStrategy.Bubble,
             typeof(RoutedEventHandler), typeof(CustomTextBox));
         #endregion Dependency Property Registration
 
@@ -62,7 +62,7 @@ namespace SELVARIA.AS.Desktop.Common
             remove { RemoveHandler(TextChangedEvent, value); }
         }
 
-        public event RoutedEventHandler CloseButtonCliked
+        public event RoutedEventHandler CloseButtonClicked
         {
             add { AddHandler(CloseButtonClickEvent, value); }
             remove { RemoveHandler(CloseButtonClickEvent, value); }

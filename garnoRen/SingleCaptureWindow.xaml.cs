@@ -220,7 +220,7 @@ namespace garnoRen
             {
                 transferedSize = bytesSent;
                 totalFileSize = totalBytes;
-                capturePreview.ProcessSucessfull(totalBytes > 0 ? bytesSent * 100.0 / totalBytes : 100);
+                capturePreview.ProcessSuccessful(totalBytes > 0 ? bytesSent * 100.0 / totalBytes : 100);
             }));
         }
 
@@ -248,7 +248,7 @@ namespace garnoRen
                 if (!IsVisible)
                     EndWindowThread();
                 else if (upload.IsFaulted)
-                    capturePreview.ProcessUnSucessfull();
+                    capturePreview.ProcessUnsuccessful();
                 else
                 {
                     shareControl = new ShareCapturedVideo(isPrivate, obj_aSDCaptureStruct);

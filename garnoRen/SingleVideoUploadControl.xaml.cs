@@ -93,7 +93,7 @@ namespace garnoRen
             tagButtonOnLoad = new TagsButton();
             TagsTextBox.TagsButtonOnLoad = tagButtonOnLoad.TagButtonsOnUploadWindowLoad(new List<string>());
             TagsTextBox.ShowErrorLabelEvent += new CustomTextBox.ShowErrorLabelEventHandler(TagsTextBox_ShowErrorLabelEvent);
-            TagsTextBox.CloseButtonCliked += new RoutedEventHandler(TagsTextBox_CloseButtonCliked);
+            TagsTextBox.CloseButtonClicked += new RoutedEventHandler(TagsTextBox_CloseButtonClicked);
             TagsTextBox.TextChanged += new RoutedEventHandler(OnTextChanged);
             TagsTextBox.PreviewKeyDown += TagsTextBox_PreviewKeyDown;
             TagsTextBox.PreviewKeyUp += TagsTextBox_PreviewKeyUp;
@@ -105,7 +105,7 @@ namespace garnoRen
             TagLimitLabelAnimation(tagLabelContent, TagLimitLabel);
         }
        
-        private void TagsTextBox_CloseButtonCliked(object sender, RoutedEventArgs e)
+        private void TagsTextBox_CloseButtonClicked(object sender, RoutedEventArgs e)
         {
             try
             {
