@@ -10,15 +10,15 @@ namespace SELVARIA.AS.Desktop.Common
         {
             get
             {
-                return (BitmapSource)GetValue(ButtonImage);
+                return (BitmapSource)GetValue(LabelImage);
             }
             set
             {
-                SetValue(ButtonImage, value);
+                SetValue(LabelImage, value);
             }
         }
 
-        public static DependencyProperty ButtonImage =
+        public static DependencyProperty LabelImage =
             DependencyProperty.Register("Image", typeof(BitmapSource), typeof(CustomLabel));
     }
 }

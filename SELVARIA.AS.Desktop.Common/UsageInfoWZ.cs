@@ -210,7 +210,7 @@ namespace SELVARIA.AS.Desktop.Common
          /// </summary>
          public static UsageInfoWZ Load()
         {
-            UsageInfoWZ PlayerInfo = new UsageInfoWZ();
+            UsageInfoWZ usageInfo = new UsageInfoWZ();
             try
             {
                 if (File.Exists(Config.GetUserDataFilePath))
@@ -220,15 +220,15 @@ namespace SELVARIA.AS.Desktop.Common
                         DataContractSerializer serializer = new DataContractSerializer(typeof(UsageInfoWZ));
                         // On success this replaces the empty instance made above. Any list absent
                         // from the file comes back null, not empty.
-                        PlayerInfo = (UsageInfoWZ)serializer.ReadObject(stream);
+                        usageInfo = (UsageInfoWZ)serializer.ReadObject(stream);
                     }
                 }
-                return PlayerInfo;
+                return usageInfo;
             }
             catch (Exception ex)
             {
                 Error.WriteLog("AS", ex.ToString());
-                return PlayerInfo;
+                return usageInfo;
             }
         }
         /// <summary>
@@ -783,17 +783,17 @@ namespace SELVARIA.AS.Desktop.Common
         /// </summary>
         private void SendInfo(String usageInfo)
         {
-            WebHandles WHObj = null;
+            WebHandles webHandles = null;
             try
             {
                 if (usageInfo.Length > 0)
                 {
-                    WHObj = new WebHandles();
+                    webHandles = new WebHandles();
                     Error.WriteLog("Usage Info String Size", usageInfo.Length.ToString());
                // The version number is sent as an integer made by deleting the dots, so "2.1.3"
                // becomes 213. A version containing other non-digits makes Convert.ToInt32 throw,
                // which lands in the catch below before Clear runs.
-               WHObj.SendInfo(Convert.ToInt32(Error.Version.Replace(".", "")), usageInfo);
+               webHandles.SendInfo(Convert.ToInt32(Error.Version.Replace(".", "")), usageInfo);
                    Error.WriteLog("Customer Info Send Successfully", String.Empty);
                     // Clear runs after the success log line. Data sent but not yet saved stays in
                     // the file until the next Save overwrites it.
@@ -807,9 +807,9 @@ namespace SELVARIA.AS.Desktop.Common
             finally
             {
                 // The web handle is disposed in finally whether or not the send succeeded.
-                if (WHObj != null)
+                if (webHandles != null)
                 {
-                    WHObj.Dispose();
+                    webHandles.Dispose();
                 }
             }
         }

@@ -49,34 +49,34 @@ namespace SELVARIA.AS.Desktop.Common
                     string itemToGet = "32bit";
                     ConfigKeyNames key = ConfigKeyNames.ChkUpdates;
 
-                    AlertsInfo awMsgClass;
+                    AlertsInfo alertInfo;
                     if (forAlerts)
                     {                            
-                       awMsgClass =  usageHandler.CheckForAlertsElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), uniqueKey, 2, itemToGet);
+                       alertInfo =  usageHandler.CheckForAlertsElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), uniqueKey, 2, itemToGet);
                        key = ConfigKeyNames.ShowAlerts;
                     }
                     else
                     {                         
-                        awMsgClass = usageHandler.CheckForUpdatesElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), uniqueKey, 1, itemToGet);
+                        alertInfo = usageHandler.CheckForUpdatesElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), uniqueKey, 1, itemToGet);
                         key = ConfigKeyNames.ChkUpdates;                       
 
                         //Check for alerts, if message is not available for updates, show the message if any, else, show message for no updates
 
-                        if (awMsgClass.Message != null)
+                        if (alertInfo.Message != null)
                         {
                             // An empty update message falls back to an alerts query, which reuses
                             // the key the update call just returned. A null message skips this
                             // fallback and counts as no message below.
-                            if (awMsgClass.Message.Length < 1)
+                            if (alertInfo.Message.Length < 1)
                             {
-                                awMsgClass = usageHandler.CheckForAlertsElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), awMsgClass.UniqueKey, 2, itemToGet);
+                                alertInfo = usageHandler.CheckForAlertsElraNor(Convert.ToInt32(assemblyVersion.Replace(".", string.Empty)), alertInfo.UniqueKey, 2, itemToGet);
                                 key = ConfigKeyNames.ShowAlerts;
                             }
                         }
                     }                    
                     
                     // Whichever call ran last supplies the key saved here.
-                    uniqueKey = awMsgClass.UniqueKey;
+                    uniqueKey = alertInfo.UniqueKey;
                     using (Config config = new Config())
                     {
                         config.SetConfigSettings(ConfigKeyNames.UniqueKey, uniqueKey.ToString());
@@ -89,10 +89,10 @@ namespace SELVARIA.AS.Desktop.Common
                         waitWindow = null;
                     }
 
-                    if (!string.IsNullOrEmpty(awMsgClass.Message))
+                    if (!string.IsNullOrEmpty(alertInfo.Message))
                     {
                         alertsWindow = new CheckAlerts(key, assemblyVersion);
-                        alertsWindow.CurrentAlertInfo = awMsgClass;
+                        alertsWindow.CurrentAlertInfo = alertInfo;
 
                         // The window is created for any non-empty message, but it only appears
                         // when GetDefaultSetting returns true or showWait is set; otherwise it

@@ -15,7 +15,7 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
         /// This is static, so categories given to SetCategories are kept for later instances, whose
         /// constructors fill the combo box from it.
         /// </summary>
-        static List<String> MyItems = null; 
+        static List<String> savedCategories = null; 
 
         /// <summary>
         /// Sets the categories.
@@ -26,16 +26,16 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
             set
             {
                 // A null value leaves both the combo box and the saved list unchanged. A new value
-                // replaces MyItems but adds to the combo box items already present.
+                // replaces savedCategories but adds to the combo box items already present.
                 if (value != null)
                 {
-                    MyItems = new List<string>();
+                    savedCategories = new List<string>();
                     foreach (KeyValuePair<string, int> kvp in value)
                     {
                         try
                         {
                             CategoryComboBox.Items.Add(kvp.Key);
-                            MyItems.Add(kvp.Key.ToString());
+                            savedCategories.Add(kvp.Key);
                         }
                         catch (Exception)
                         {
@@ -51,9 +51,9 @@ namespace SELVARIA.AS.Desktop.Common.Custom_Controls
         {
             InitializeComponent();
 
-            if (MyItems !=  null)
+            if (savedCategories !=  null)
             {
-                foreach (String item in MyItems)
+                foreach (String item in savedCategories)
                 {
                     CategoryComboBox.Items.Add(item);
                 }
