@@ -193,9 +193,9 @@ namespace SELVARIA.AS.Desktop.Common.MediaWrapper
 
         public ReturnVariables InvokeInsertClassMethods(string method)
         {
-            // Unlike the other Invoke methods, nothing here is wrapped in a try, so a null mediaAssembly
-            // or a missing type throws to the caller. Library failures are copied into Status and
-            // the Error fields rather than rethrown, except for AddYouTubeVideo.
+            // Unlike the other Invoke methods, nothing here is wrapped in a try, so a null
+            // mediaAssembly or a missing type throws to the caller. Library failures are copied into
+            // Status and the Error fields rather than rethrown, except for AddYouTubeVideo.
             ReturnVariables retVariables = new ReturnVariables();
             Type type = mediaAssembly.GetType("aSDMediaExtractionAndPPTInsertion.InsertClass");
             MethodInfo mi = null;
