@@ -25,18 +25,19 @@ namespace garnoRen
         /// eventName is "isVisible" (contact picker shown or hidden) or "isEnable" (share action
         /// allowed). The bool carries the new state.
         /// </summary>
-        public delegate void TabControlWindowChaneEventHandler(string eventName, bool isAddContactWindow);
+        public delegate void TabControlWindowChangeEventHandler(string eventName, bool isAddContactWindow);
 
-        TabControlWindowChaneEventHandler cl;
+        TabControlWindowChangeEventHandler tabContentChanged;
 
         /// <summary>
-        /// Handlers are stored in the private delegate cl, which is invoked directly. A subscriber
-        /// must be attached before the private form raises events or a picker button is clicked.
+        /// Handlers are stored in the private delegate tabContentChanged, which is invoked
+        /// directly. A subscriber must be attached before the private form raises events or a
+        /// picker button is clicked.
         /// </summary>
-        public event TabControlWindowChaneEventHandler TabContentChaneEvent
+        public event TabControlWindowChangeEventHandler TabContentChangeEvent
         {
-            add { cl += value; }
-            remove { cl -= value; }
+            add { tabContentChanged += value; }
+            remove { tabContentChanged -= value; }
         }
 
         public PrivateSharingTabControl privateSharingTabControl = null;
@@ -111,7 +112,7 @@ namespace garnoRen
         {
             try
             {
-                if (clicked_Button.ToLower().ToString().Contains("addcontact"))
+                if (clicked_Button.ToLower().Contains("addcontact"))
                 {
                     long primaryUserid = obj_aSDCaptureStruct.stuserdetails.UserId;
                     string usrType = obj_aSDCaptureStruct.stuserdetails.UserType;
@@ -119,7 +120,7 @@ namespace garnoRen
                     // The host is told the picker is visible before contacts load. When no
                     // contacts turn up, the no-contact bar is shown instead and the host is told
                     // the picker is hidden again.
-                    cl("isVisible", true);
+                    tabContentChanged("isVisible", true);
 
                     // A new picker is built when none exists or the last one produced no
                     // selection. Otherwise the existing picker is reused with its earlier state.
@@ -152,7 +153,7 @@ namespace garnoRen
                                     privateSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
                                 else
                                     publicSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
-                                cl("isVisible", false);
+                                tabContentChanged("isVisible", false);
                             }
                             else
                             {
@@ -178,7 +179,7 @@ namespace garnoRen
                                 privateSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
                             else
                                 publicSharingTabControl.NoContactBar.Visibility = Visibility.Visible;
-                            cl("isVisible", false);
+                            tabContentChanged("isVisible", false);
                         }
                         else
                         {
@@ -196,11 +197,11 @@ namespace garnoRen
                 {
                     // An empty recipients field disables sharing. Any text change enables it
                     // again.
-                    cl("isEnable", false);
+                    tabContentChanged("isEnable", false);
                 }
                 else if (clicked_Button.Equals("Text Changed", StringComparison.OrdinalIgnoreCase))
                 {
-                    cl("isEnable", true);
+                    tabContentChanged("isEnable", true);
                 }
 
             }
@@ -296,7 +297,7 @@ namespace garnoRen
             }
             // Runs after every picker button, including unrecognised names, so the host always
             // hides the picker here.
-            cl("isVisible", false);
+            tabContentChanged("isVisible", false);
         }
     }
 }

@@ -254,7 +254,7 @@ namespace garnoRen
                     shareControl = new ShareCapturedVideo(isPrivate, obj_aSDCaptureStruct);
                     if (shareControl.privateSharingTabControl != null)
                         shareControl.privateSharingTabControl.pid = uploadedDetails.PresentationID;
-                    shareControl.TabContentChaneEvent += new ShareCapturedVideo.TabControlWindowChaneEventHandler(shareControl_TabContentChaneEvent);
+                    shareControl.TabContentChangeEvent += new ShareCapturedVideo.TabControlWindowChangeEventHandler(shareControl_TabContentChangeEvent);
                     ShareButton.IsEnabled = false;
                     ShowInLayout(shareControl, SHARE_MODE);
                 }
@@ -276,7 +276,7 @@ namespace garnoRen
                 Dispatcher.BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Background);
         }
 
-        void shareControl_TabContentChaneEvent(string eventName, bool isAddContactWindow)
+        void shareControl_TabContentChangeEvent(string eventName, bool isAddContactWindow)
         {
             if (eventName == "isEnable")
                 ShareButton.IsEnabled = isAddContactWindow;
