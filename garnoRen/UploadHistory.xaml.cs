@@ -198,7 +198,7 @@ namespace garnoRen
             }
         }
 
-        private bool CheckThumbLocaly(string thumbPath)
+        private bool CheckThumbLocally(string thumbPath)
         {
             if (File.Exists(thumbPath))
                 return true;

@@ -20,7 +20,7 @@ namespace garnoRen
         public const Int32 AUDIO_CAPTURE = 0;
         public const Int32 VIDEO_CAPTURE = 1;
         public const Int32 PRE_AUDIO_CAPTURE = 2;
-        public const Int32 PRE_VEDIO_CAPTURE = 3;
+        public const Int32 PRE_VIDEO_CAPTURE = 3;
         public const Int32 SETTING_CAPTURE = 4;
 
         public staSDMediaCaptureSetting stmediaSettings; //Media Setting Structure     
