@@ -100,8 +100,8 @@ namespace garnoRen
             // the load returns, whatever it returns.
             AdvanceSearchLoader.Visibility = Visibility.Visible;
             ContactListGrid.Visibility = Visibility.Collapsed;
-            ProcessUpload obj = new ProcessUpload();
-            dataTable = obj.GetMyContactList(userId);
+            ProcessUpload processUpload = new ProcessUpload();
+            dataTable = processUpload.GetMyContactList(userId);
             if (dataTable != null)
             {
                 if (dataTable.Rows.Count > 0)

@@ -387,16 +387,16 @@ namespace garnoRen
                     {
                         PasscodeValidation.Visibility = System.Windows.Visibility.Collapsed;
                         EnterPasscodeTextBlock.BorderBrush = Brushes.White;
-                        cyriNix.brireNix objSample = new cyriNix.brireNix();
+                        cyriNix.brireNix passcodeService = new cyriNix.brireNix();
                         btn_SaveChanges.Content = "Saving...";
                         // The selected value is read from the generated ListBoxItem's Content; if
                         // the item has not been realized yet, the container is null and the
                         // exception is logged by the catch below, leaving the button showing
                         // "Saving...".
-                        var obj = daysBox.ItemContainerGenerator.ContainerFromItem(daysBox.SelectedItem) as System.Windows.Controls.ListBoxItem;
-                        days = Convert.ToDouble(obj.Content.ToString());
-                        var obj1 = hrsBox.ItemContainerGenerator.ContainerFromItem(hrsBox.SelectedItem) as System.Windows.Controls.ListBoxItem;
-                        hours = Convert.ToDouble(obj1.Content.ToString());
+                        var dayItem = daysBox.ItemContainerGenerator.ContainerFromItem(daysBox.SelectedItem) as System.Windows.Controls.ListBoxItem;
+                        days = Convert.ToDouble(dayItem.Content.ToString());
+                        var hourItem = hrsBox.ItemContainerGenerator.ContainerFromItem(hrsBox.SelectedItem) as System.Windows.Controls.ListBoxItem;
+                        hours = Convert.ToDouble(hourItem.Content.ToString());
                         if (PasscodeExpiryCheckBox.IsChecked.HasValue && PasscodeExpiryCheckBox.IsChecked.Value == false)
                         {
                             // With expiry unchecked, -1 for both days and hours is what is sent to
@@ -407,7 +407,7 @@ namespace garnoRen
                         // The call is synchronous and blocks the UI thread until the service
                         // answers. A false result puts the button back to "Save Changes" and says
                         // that the passcode was not saved.
-                        savepasscode = objSample.SavePasscode(enteredPasscode, pid, days, hours, 1);
+                        savepasscode = passcodeService.SavePasscode(enteredPasscode, pid, days, hours, 1);
                         // This stores the trimmed box text even when the save fails.
                         PassCodeValue = EnterPasscodeText.Text.Trim();
                         if (savepasscode)
