@@ -16,7 +16,6 @@ namespace garnoRen
 
 		System.Timers.Timer timer = new System.Timers.Timer(800);
 		int number = 3;
-		int showLblType = 0;
 		public CountDownWnd()
 		{
 			this.InitializeComponent();

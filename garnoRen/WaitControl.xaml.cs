@@ -19,7 +19,6 @@ namespace garnoRen
         /// </summary>
         Thread StatusThread = null;
         string tempPath = Config.GetTempPath;
-        private bool isProcessSuccessfull = true;
         string previewFile = string.Empty;
         public int value = 0;
         SingleCaptureWindow Popup = null;
