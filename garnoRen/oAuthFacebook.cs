@@ -121,16 +121,16 @@ namespace garnoRen
             expires = 0;
             try
             {
-                string sss = WebRequest(oAuthFacebook.Method.GET, url, String.Empty);
+                string response = WebRequest(oAuthFacebook.Method.GET, url, String.Empty);
 
                 //If everything went fine, you obtain a response that looks like this:
                 //access_token=SlAV32hkKG&expires=5183909 
 
-                if (sss.Length > 0)
+                if (response.Length > 0)
                 {
                     //Response params are separated by &, so take what you want
 
-                    string[] AccessTokenAndExpires = sss.Split('&');
+                    string[] AccessTokenAndExpires = response.Split('&');
                     if (AccessTokenAndExpires[0] != null)
                     {
                         // Takes the text between the first and second '=' of the first pair. A
@@ -168,7 +168,7 @@ namespace garnoRen
             // removed.
             try
             {
-                string str = WebRequest(oAuthFacebook.Method.GET, URL, String.Empty);
+                WebRequest(oAuthFacebook.Method.GET, URL, String.Empty);
             }
             catch (Exception ) //If exception occures then its because of invalid id or token
             {
