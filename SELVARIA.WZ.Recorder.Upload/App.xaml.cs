@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Windows.Shell;
